@@ -1,0 +1,160 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Flash_Cards
+{
+    /// <summary>
+    /// Collectable bubble labelled "2". It bobs on a sine wave, cycles an 8-frame sheet and speaks
+    /// its number when collected.
+    /// </summary>
+    class LetterBGameTwo
+    {
+        //game point value when collected
+        public const int PointValue = 30;
+
+        //center of texture, align position with its origin
+        Vector2 origin;
+
+        SoundEffect collectedSound;
+        SpriteFont letterFont;
+        //animation
+        Texture2D bubbleAnimation;
+
+        //size of single frames
+        Point frameSize = new Point(35, 35);
+        //stores current frame
+        Point currentFrame = new Point(0, 0);
+        //how many frames are available
+        Point sheetSize = new Point(8, 1);
+        //time since last frame was shown
+        int timeSinceLastFrame = 0;
+        //speed between frames
+        int millisecondsPerFrame = 275;
+
+        //color block on image
+        public readonly Color Color = Color.Yellow;
+
+        //bounce control
+        const float BounceHeight = 0.18f;
+        const float BounceRate = 3.0f;
+        /// <summary>
+        /// Phase shift per pixel of X, so neighbouring bubbles don't bob in unison. A 4-pixel gap
+        /// shifts the wave by 3 radians. Position.X is unaffected by bounce, which only moves Y.
+        /// </summary>
+        const float BounceSync = -0.75f;
+
+        //position of letter
+        Vector2 basePosition;
+
+        //updated by the offset Y value over the update method plus the levels variable
+        float bounce;
+        //get level from calling this base position
+        LevelGameTwo level;
+        //base position plus how much it bounces per update
+        public LevelGameTwo Level
+        {
+            get { return level; }
+        }
+
+        //in each update, read the total game time in seconds, + position based on magic make a number based on sine wave, scale that by bubble animation height to find how much the bounce varies 
+        public Vector2 Position
+        {
+            get { return basePosition + new Vector2(0.0f, bounce); }
+        }
+
+        //22 is half of visible height of item, return circle at position, 21.3 is the radius plus 0.2 for rounding error
+        public Circle BoundingCircle
+        {
+            // Built from the bounced Position each time it is read, so hit tests track the bob.
+            get { return new Circle(Position, 21.333333333f); }
+        }
+
+        public LetterBGameTwo(LevelGameTwo level, Vector2 position)
+        {
+            this.level = level;
+            basePosition = position;
+
+            // Loads in the constructor, so level.Content has to be ready before construction.
+            LoadContent();
+        }
+
+        // texture loading, relies on Level class for content manager
+        public void LoadContent()
+        {
+            //load animated bubble
+            bubbleAnimation = Level.Content.Load<Texture2D>("Images//Sprites//bubbleAnimation");
+
+            //find center x and divide by frames done in x, find y and divide by frames in y
+            origin = new Vector2(bubbleAnimation.Width / 8 / 2f, bubbleAnimation.Height / 2f);
+
+            //load collected noise
+            collectedSound = Level.Content.Load<SoundEffect>("Audio/Waves/2_female");
+           
+
+            letterFont = Level.Content.Load<SpriteFont>("Fonts/Letter");
+            
+        }
+
+        //update the offset Y value over the update method plus the levels variable
+        public void Update(GameTime gameTime)
+        {
+            //read total game time in seconds, + position based on magic, to make a number based on a sine wave scale that by bubble animations to find how much
+            double time = gameTime.TotalGameTime.TotalSeconds * BounceRate + Position.X * BounceSync;
+            // Amplitude is 0.18 of the sheet height, about 6.3 pixels at 35 high. A rate of 3
+            // gives roughly a 2.1 s cycle. Bobbing is set before the alive check, so it continues
+            // when frames freeze.
+            bounce = (float)Math.Sin(time) * BounceHeight * bubbleAnimation.Height;
+
+            //only handle frame animations if player alive
+            if (Level.Player.IsAlive == false)
+                return;
+
+            //update with sign method
+            timeSinceLastFrame += gameTime.ElapsedGameTime.Milliseconds;
+
+            //ok with delay, move to next frame in x
+            if (timeSinceLastFrame > millisecondsPerFrame)
+            {
+                //reset timeSinceLastFrame variable
+                timeSinceLastFrame -= millisecondsPerFrame;
+
+                //if currentFrame in x is greater than number of images, go to next frame in y
+                if (++currentFrame.X >= sheetSize.X)
+                {
+                    // Wraps after frame 8. Subtracting, rather than zeroing, keeps the remainder
+                    // so timing doesn't drift. Only one frame advances per update.
+                    currentFrame.X = 0;
+                    //move to next sheet/frame in y
+                    if (++currentFrame.Y >= sheetSize.Y)
+                    {
+                        // The sheet is a single row, so Y is always reset to 0.
+                        currentFrame.Y = 0;
+                    }
+                }
+            }
+        }
+
+        //plays collected sound
+        public void OnCollected(PlayerGameTwo collectedBy)
+        {
+            // Plays every time it is called. There is no guard against a repeated collection here.
+            collectedSound.Play();
+        }
+
+        public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
+        {
+            //draw "2" over sprite
+            Vector2 textPosition = letterFont.MeasureString("2");
+            // Centres the "2" on Position, matching the bubble's centred origin.
+            Vector2 textOrigin = textPosition / 2;
+
+            //animations based on cropping related to origin, draw to position: magic inputs, color white not to interfere with image colors
+            spriteBatch.Draw(bubbleAnimation, Position, new Rectangle(currentFrame.X * frameSize.X, currentFrame.Y * frameSize.Y, frameSize.X, frameSize.Y), Color.White, 0.0f, origin, 1.0f, SpriteEffects.None, 0);
+
+            spriteBatch.DrawString(letterFont, "2", Position, Color.Black, 0.0f, textOrigin, 1.0f, SpriteEffects.None, 0);
+        }
+    }
+}
