@@ -271,6 +271,7 @@ namespace Flash_Cards
             {
                 if (cueMusic.IsPlaying == true)
                 {
+                    cueMusic.Stop(AudioStopOptions.Immediate);
                     cueMusic.Dispose();
                 }
                 LoadingScreen.Load(ScreenManager, true, null, new BackgroundScreen(), new MainMenuScreen());
@@ -411,9 +412,7 @@ namespace Flash_Cards
             SpriteBatch spriteBatch = this.ScreenManager.SpriteBatch;
 
             // Draw the background
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend,
-                                SpriteSortMode.FrontToBack,
-                                    SaveStateMode.None);
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
             spriteBatch.Draw(backgroundTexture, fullscreen,
             new Color(fade, fade, fade));
             spriteBatch.End();

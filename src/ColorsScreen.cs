@@ -255,6 +255,7 @@ namespace Flash_Cards
                 // Stop the music before ending.
                 if (cueMusic.IsPlaying)
                 {
+                    cueMusic.Stop(AudioStopOptions.Immediate);
                     cueMusic.Dispose();
                 }
 

@@ -15,8 +15,8 @@ namespace Flash_Cards
         const string textureFilename = "Images//Sprites//gameOval";
         const int PointValue = 10;
 
-        Microsoft.Xna.Framework.Graphics.Color popColor = Microsoft.Xna.Framework.Graphics.Color.Maroon;
-        public readonly Color Color = Microsoft.Xna.Framework.Graphics.Color.Yellow;
+        Color popColor = Color.Maroon;
+        public readonly Color Color = Color.Yellow;
         Vector2 origin;
 
         SoundEffect collectedSound;

@@ -1303,10 +1303,7 @@ namespace Flash_Cards
             Matrix cameraTransform = Matrix.CreateTranslation(-cameraPositionX, -cameraPositionY, 0.0f);
             // Deferred sorting keeps call order, so later draws cover earlier ones: tiles, then
             // letters, player, monsters, and grass last, on top of the player.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend,
-                 SpriteSortMode.Deferred,
-                 SaveStateMode.None,
-                 cameraTransform);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, cameraTransform);
 
             DrawTiles(spriteBatch);
 

@@ -1708,7 +1708,7 @@ namespace Flash_Cards
                     // gives up to ±1.5 px on each axis per overlapping enemy. The level's random
                     // is seeded with 0, so the jitter sequence is the same on every run.
                     Player.Position = new Vector2((Player.Position.X) + ((float)((random.NextDouble()) - 
-                        0.5) * (randomization)), Player.Position.Y - (((float)(random.NextDouble()) - 0.5) * randomization));
+                        0.5) * (randomization)), Player.Position.Y - (((float)(random.NextDouble()) - 0.5f) * randomization));
                     // Latches the contact so the penalty and sound fire once per contact rather
                     // than every frame of overlap.
                     if (touchEnemy == false)
@@ -1986,7 +1986,7 @@ namespace Flash_Cards
             // This Begin overload takes the blend mode, sort mode and save-state mode of the older
             // XNA API. Deferred order means later draws appear on top: tiles, then letters,
             // player, enemies and animated tiles.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None, transform);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, transform);
 
             DrawTiles(spriteBatch);
 

@@ -1789,7 +1789,7 @@ namespace Flash_Cards
 			// The negative translation moves the world left and up as the camera moves right and
 			// down.
 			Matrix cameraTransform = Matrix.CreateTranslation(-cameraPositionX, -cameraPositionY, 0.0f);
-			spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None, cameraTransform);
+			spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, cameraTransform);
 
 				DrawTiles(spriteBatch);
 

@@ -1709,7 +1709,7 @@ namespace Flash_Cards
              Matrix cameraTransform = Matrix.CreateTranslation(-cameraPositionX, -cameraPositionY, 0.0f);
              // Deferred sorting draws in call order, so later calls appear on top. Tiles go first,
              // then letters, the player, enemies, and grass last.
-             spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None, cameraTransform);
+             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, cameraTransform);
 
              DrawTiles(spriteBatch);
 

@@ -129,7 +129,7 @@ namespace Flash_Cards
             overlayAngle = 0;
             // tintColor is built from the transition alpha, but the draw below uses plain white,
             // so the overlay does not fade.
-            Color tintColor = new Color(255,255,255, (byte)TransitionAlpha);
+            Color tintColor = new Color(255,255,255, (int)TransitionAlpha);
 
             spriteBatch.Begin();
 

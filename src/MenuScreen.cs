@@ -379,7 +379,7 @@ namespace Flash_Cards
                 {
                     // Begin and End are called once per entry, so the preview card is drawn again
                     // for every entry in the list.
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin();
                     menuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(abcCard.card, abcCard.cardEvenPosition, Color.White);
 
@@ -388,7 +388,7 @@ namespace Flash_Cards
 
                 if (selectedEntry >= 1 && selectedEntry <= 1)
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin();
                     menuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(numberCard.card, numberCard.cardEvenPosition, Color.White);
 
@@ -397,7 +397,7 @@ namespace Flash_Cards
 
                 if (selectedEntry >= 2 && selectedEntry <= 2)
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin();
                     menuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(colorCard.card, colorCard.cardEvenPosition, Color.White);
 
@@ -405,7 +405,7 @@ namespace Flash_Cards
                 }
                 if (selectedEntry >= 3 && selectedEntry <= 3)
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin();
                     menuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(objectsCard.card, objectsCard.cardEvenPosition, Color.White);
 

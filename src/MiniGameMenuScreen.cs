@@ -212,6 +212,7 @@ namespace Flash_Cards
                 AudioManager.PlayCue("Menu_SFX_Confirm");
                 // The music is disposed after the confirm sound is queued, so this screen's music
                 // cue is finished once an entry is chosen.
+                musicCue.Stop(AudioStopOptions.Immediate);
                 musicCue.Dispose();
             }
 
@@ -346,7 +347,7 @@ namespace Flash_Cards
                 // card. The card is drawn inside the loop, so it is drawn once per entry.
                 if (!(this.selectedEntry < 0 || this.selectedEntry > 0))
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     mgmenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(demoCard.card, demoCard.cardEvenPosition, Color.White);
                     spriteBatch.End();
@@ -355,7 +356,7 @@ namespace Flash_Cards
 
                 if (!(this.selectedEntry < 1 || this.selectedEntry > 1))
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     mgmenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(demoCardTwo.card, demoCardTwo.cardEvenPosition, Color.White);
                     spriteBatch.End();
@@ -364,7 +365,7 @@ namespace Flash_Cards
 
                 if (!(this.selectedEntry < 2 || this.selectedEntry > 2))
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     mgmenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(demoCardThree.card, demoCardThree.cardEvenPosition, Color.White);
                     spriteBatch.End();
@@ -372,7 +373,7 @@ namespace Flash_Cards
 
                 if (!(this.selectedEntry < 3 || this.selectedEntry > 3))
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     mgmenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(demoCardThree.card, demoCardThree.cardEvenPosition, Color.White);
                     spriteBatch.End();
@@ -380,14 +381,14 @@ namespace Flash_Cards
 
                 if (!(this.selectedEntry < 4 || this.selectedEntry > 4))
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     mgmenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.End();
                 }
 
                 if (!(this.selectedEntry < 5 || this.selectedEntry > 5))
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     mgmenuEntry.Draw(this, position, isSelected, gameTime);
 
                     spriteBatch.End();

@@ -131,7 +131,7 @@ namespace Flash_Cards
                 Vector2 textPosition = (viewportSize - textSize) / 2;
 
                 // Alpha follows TransitionAlpha, so the message fades in with the screen.
-                Color color = new Color(255, 255, 255, TransitionAlpha);
+                Color color = Color.White * (TransitionAlpha / 255f);
 
                 spriteBatch.Begin();
                 spriteBatch.DrawString(font, message, textPosition, color);

@@ -340,6 +340,7 @@ namespace Flash_Cards
                 // the trial cutoff.
                 if (cueMusic.IsPlaying)
                 {
+                    cueMusic.Stop(AudioStopOptions.Immediate);
                     cueMusic.Dispose();
                 }
 

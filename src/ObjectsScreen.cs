@@ -228,6 +228,7 @@ namespace Flash_Cards
             // once per frame until this screen is removed.
             if (gameOver) {
                 if (cueMusic.IsPlaying) {
+                    cueMusic.Stop(AudioStopOptions.Immediate);
                     cueMusic.Dispose();
                 }
                 LoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using System;
 using System.IO;
 
@@ -348,7 +347,7 @@ namespace Flash_Cards
         else
           levelPath = string.Format(@"GamesScreens/LevelData/GameFour/Levels/{0}.txt", ++levelIndex);
 
-        levelPath = Path.Combine(StorageContainer.TitleLocation, levelPath);
+        levelPath = Path.Combine(AppContext.BaseDirectory, levelPath);
         if (File.Exists(levelPath))
           break;
 

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 
 namespace Flash_Cards
 {
@@ -379,12 +378,12 @@ namespace Flash_Cards
                 {
                     // Try to find the next level. They are sequentially numbered txt files.                 
                     levelPath = string.Format(@"GamesScreens/LevelData/GameThree/Levels/Demo/{0}.txt", ++levelIndex);
-                    levelPath = System.IO.Path.Combine(StorageContainer.TitleLocation, levelPath);
+                    levelPath = System.IO.Path.Combine(AppContext.BaseDirectory, levelPath);
                 }
                 else
                 {
                     levelPath = string.Format(@"GamesScreens/LevelData/GameThree/Levels/{0}.txt", ++levelIndex);
-                    levelPath = System.IO.Path.Combine(StorageContainer.TitleLocation, levelPath);
+                    levelPath = System.IO.Path.Combine(AppContext.BaseDirectory, levelPath);
                 }
                 
                 if (File.Exists(levelPath))
