@@ -265,7 +265,7 @@ namespace Flash_Cards
                 }
             }
 
-            // This runs on every input pass after gameOver is set. LoadingScreen.Load is expected
+            // This runs on every input pass after gameOver is set. MiniLoadingScreen.Load is expected
             // to remove this screen so that it happens once.
             if (gameOver == true)
             {
@@ -274,7 +274,7 @@ namespace Flash_Cards
                     cueMusic.Stop(AudioStopOptions.Immediate);
                     cueMusic.Dispose();
                 }
-                LoadingScreen.Load(ScreenManager, true, null, new BackgroundScreen(), new MainMenuScreen());
+                MiniLoadingScreen.Load(ScreenManager, true, null, new BackgroundScreen(), new MainMenuScreen());
             }
             
         }

@@ -260,7 +260,7 @@ namespace Flash_Cards
                 }
 
                 // Return to the main menu.
-                LoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());
+                MiniLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());
             }
         }
 

@@ -57,7 +57,7 @@ namespace Flash_Cards
                 //otherwise just run the game
                 else
                 {
-                    LoadingScreen.Load(ScreenManager, false, null,
+                    MiniLoadingScreen.Load(ScreenManager, false, null,
                                new BackgroundScreen(),
                                new MainMenuScreen());
                 }
@@ -68,7 +68,7 @@ namespace Flash_Cards
                     Cancelled(this, new PlayerIndexEventArgs(playerIndex));
 
                 // Cancel always returns to the main menu, whatever the sign-in state.
-                LoadingScreen.Load(ScreenManager, false, null,
+                MiniLoadingScreen.Load(ScreenManager, false, null,
                                new BackgroundScreen(),
                                new MainMenuScreen());
             }

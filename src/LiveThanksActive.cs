@@ -90,7 +90,7 @@ namespace Flash_Cards
                 if (!Guide.IsTrialMode)
                 {
                     // Loading replaces every current screen with a fresh background and main menu.
-                    LoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());
+                    MiniLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());
                 }
                 else
                 {

@@ -86,40 +86,40 @@ namespace Flash_Cards
 
         void AbcGameSelected(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new AbcScreen());
+            MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new AbcScreen());
         }
 
         void NumbersGameSelected(object sender, PlayerIndexEventArgs e)
         {
-           LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new NumbersScreen());
+           MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new NumbersScreen());
         }
 
         void ColorsGameSelected(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new ColorsScreen());
+            MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new ColorsScreen());
         }
 
 
         void ObjectsGameSelected(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new ObjectsScreen());
+            MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new ObjectsScreen());
         }
 
         void MiniGameSelected(object sender, PlayerIndexEventArgs e)
         {
-            // Mini games go through StdLoadingScreen with a BackgroundScreen behind their menu.
-            // The card modes use LoadingScreen with only their own screen.
-            StdLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new BackgroundScreen(), new MiniGameMainMenuScreen());
+            // Mini games load with a BackgroundScreen behind their menu. The card modes load
+            // only their own screen.
+            MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new BackgroundScreen(), new MiniGameMainMenuScreen());
         }
 
         void AboutGameSelected(object sender, PlayerIndexEventArgs e)
         {
-            StdLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new AboutScreen());
+            MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new AboutScreen());
         }
 
         void CreditsGameSelected(object sender, PlayerIndexEventArgs e)
         {
-            StdLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new CreditsScreen());
+            MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new CreditsScreen());
         }
 
         /// <summary>

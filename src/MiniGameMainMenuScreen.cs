@@ -96,8 +96,7 @@ namespace Flash_Cards
         /// </summary>
         void NewsGameSelected(object sender, PlayerIndexEventArgs e)
         {
-            // News loads through StdLoadingScreen rather than the mini-game loader.
-            StdLoadingScreen.Load(ScreenManager, true, e.PlayerIndex,
+            MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex,
                                 new NewsScreen());
         }
 
@@ -105,7 +104,7 @@ namespace Flash_Cards
         {
             // Leaving rebuilds the standard background and main menu screens instead of returning
             // to an existing one.
-            StdLoadingScreen.Load(ScreenManager, true, e.PlayerIndex,
+            MiniLoadingScreen.Load(ScreenManager, true, e.PlayerIndex,
                                  new BackgroundScreen(), new MainMenuScreen());
         }
         #endregion

@@ -345,7 +345,7 @@ namespace Flash_Cards
                 }
 
                 // Returns to the main menu, with the background screen loaded beneath it.
-                LoadingScreen.Load(ScreenManager, false, null,
+                MiniLoadingScreen.Load(ScreenManager, false, null,
                     new BackgroundScreen(),
                     new MainMenuScreen());
 

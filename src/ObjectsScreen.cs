@@ -231,7 +231,7 @@ namespace Flash_Cards
                     cueMusic.Stop(AudioStopOptions.Immediate);
                     cueMusic.Dispose();
                 }
-                LoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());
+                MiniLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());
             }
             
             

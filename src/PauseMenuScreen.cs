@@ -31,7 +31,7 @@ namespace Flash_Cards
         void QuitGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             // Passes no player index and loads a fresh BackgroundScreen with the main menu.
-            LoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());
+            MiniLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MainMenuScreen());
         }
 
         public override void Draw(GameTime gameTime)

@@ -208,13 +208,13 @@ namespace Flash_Cards
       {
         if (!level.Player.IsAlive)
         {
-          StdLoadingScreen.Load(ScreenManager, false, null,
+          MiniLoadingScreen.Load(ScreenManager, false, null,
                                                   new BackgroundScreen(),
                                                   new MiniGameMainMenuScreen());
         }
         else if (level.TimeRemaining == TimeSpan.Zero)
         {
-          StdLoadingScreen.Load(ScreenManager, false, null,
+          MiniLoadingScreen.Load(ScreenManager, false, null,
                                                   new BackgroundScreen(),
                                                   new MiniGameMainMenuScreen());
         }

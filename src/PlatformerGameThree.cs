@@ -239,12 +239,12 @@ namespace Flash_Cards
                 // ignored.
                 if (!level.Player.IsAlive)
                 {
-                    StdLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MiniGameMainMenuScreen());
+                    MiniLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MiniGameMainMenuScreen());
                    
                 }
                 else if (level.TimeRemaining == TimeSpan.Zero)
                 {
-                    StdLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MiniGameMainMenuScreen());
+                    MiniLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MiniGameMainMenuScreen());
                 }
             }
 

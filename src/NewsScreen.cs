@@ -1,0 +1,71 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Flash_Cards
+{
+    /// <summary>
+    /// The news page. Select or cancel goes back to the mini-game menu, which was closed
+    /// when this page loaded.
+    /// </summary>
+    class NewsScreen : GameScreen
+    {
+        #region Fields
+
+        Texture2D pageTexture;
+
+        #endregion
+
+        #region Initialization
+
+        public NewsScreen()
+        {
+            TransitionOnTime = TimeSpan.FromSeconds(0.5);
+            TransitionOffTime = TimeSpan.FromSeconds(0.5);
+        }
+
+        public override void LoadContent()
+        {
+            ContentManager content = ScreenManager.Game.Content;
+
+            pageTexture = content.Load<Texture2D>("Images/newsScreen");
+        }
+
+        #endregion
+
+        #region Handle Input
+
+        /// <summary>
+        /// Select or cancel returns to the mini-game menu.
+        /// </summary>
+        public override void HandleInput(InputState input)
+        {
+            PlayerIndex playerIndex;
+
+            if (input.IsMenuSelect(ControllingPlayer, out playerIndex) ||
+                input.IsMenuCancel(ControllingPlayer, out playerIndex))
+            {
+                AudioManager.PlayCue("Menu_SFX_Back");
+                MiniLoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(), new MiniGameMainMenuScreen());
+            }
+        }
+
+        #endregion
+
+        #region Draw
+
+        public override void Draw(GameTime gameTime)
+        {
+            SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
+            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
+
+            spriteBatch.Begin();
+            spriteBatch.Draw(pageTexture, new Rectangle(0, 0, viewport.Width, viewport.Height),
+                             Color.White * (TransitionAlpha / 255f));
+            spriteBatch.End();
+        }
+
+        #endregion
+    }
+}
