@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -22,7 +23,7 @@ namespace Flash_Cards.Tests
         /// <summary>
         /// A connected pad with nothing pressed.
         /// </summary>
-        public static readonly GamePadState Released = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0);
+        public static readonly GamePadState Released = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new Buttons[0]);
 
         public readonly FlashCardsGame Game;
         public readonly ScreenManager Screens;
@@ -37,6 +38,11 @@ namespace Flash_Cards.Tests
         public GameHarness()
         {
             InputState.ReadGamePad = player => player == PlayerIndex.One ? Pad : default(GamePadState);
+            // MonoGame's Game.Dispose closes OpenAL but leaves it marked as initialised, so the
+            // next game in this process would have no sound: open it again.
+            typeof(SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.OpenALSoundController")
+                .GetMethod("EnsureInitialized", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, null);
             Game = new FlashCardsGame();
             Game.RunOneFrame();
             Screens = Game.Components.OfType<ScreenManager>().Single();
