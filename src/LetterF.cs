@@ -31,7 +31,7 @@ namespace Flash_Cards
         /// The hit circle follows the bobbing Position, so the collectable area moves with the
         /// drawn bubble.
         /// </summary>
-        public Circle BoundingCircle { get { return new Circle(Position, Tile.Height / 1.5f); } }
+        public Circle BoundingCircle { get { return new Circle(Position, Tile.Height / 3.0f); } }
         /// <summary>
         /// This is the vertical bob offset in pixels, recalculated on every Update.
         /// </summary>

@@ -48,7 +48,7 @@ namespace Flash_Cards
         {
             get
             {
-                return new Circle(Position, Tile.Height / 1.5f);
+                return new Circle(Position, Tile.Height / 3.0f);
             }
         }
 
