@@ -90,7 +90,7 @@ namespace Flash_Cards
             winOverlay = content.Load<Texture2D>(@"Images\Overlays\space_you_win");
             loseOverlay = content.Load<Texture2D>(@"Images\Overlays\space_you_lose");
             diedOverlay = content.Load<Texture2D>(@"Images\Overlays\space_you_died");
-            startOverlay = content.Load<Texture2D>(@"Images\Overlays\spaceSlimeOverlay");
+            startOverlay = content.Load<Texture2D>(@"Images\Overlays\submarineAbcOverlay");
             startOverlayNext = content.Load<Texture2D>(@"Images\Overlays\spaceSecondOverlay");
             overlayAnimationAbutton = content.Load<Texture2D>(@"Images\Overlays\overlay_animated_aButton");
             // Keeps the time spent loading from arriving as one long first frame.
@@ -98,7 +98,7 @@ namespace Flash_Cards
 
             if (this.IsActive)
             {
-                // Start up the music (doesn't repeat, handled in code)
+                // Start up the music (paused and resumed with play, handled in code)
                 cueMusic = AudioManager.GetCue("Gameplay_Music_Letters");
                 cueMusic.Play();
 
