@@ -17,14 +17,15 @@ namespace Flash_Cards.Tests
     public class CardTests
     {
         [Theory]
-        [InlineData(0, typeof(AbcScreen), "A B C")]
-        [InlineData(1, typeof(NumbersScreen), "1 2 3")]
-        [InlineData(2, typeof(ColorsScreen), "red green blue")]
-        [InlineData(3, typeof(ObjectsScreen), "square triangle circle")]
-        public void EachModeRunsFromItsMenuEntryAndTrialEndsAfterThreeCards(int row, Type mode, string voices)
+        [InlineData(0, typeof(AbcScreen), true, "A B C", 14)]
+        [InlineData(1, typeof(NumbersScreen), true, "1 2 3", 14)]
+        [InlineData(2, typeof(ColorsScreen), false, "red green blue yellow white black purple brown orange gray pink", 47)]
+        [InlineData(3, typeof(ObjectsScreen), true, "square triangle circle", 14)]
+        public void EachModeRunsFromItsMenuEntryBackToTheMainMenu(int row, Type mode, bool trial, string voices, double back)
         {
             using (var h = new GameHarness())
             {
+                Guide.IsTrialMode = trial;
                 var run = new CardRun(h, row, Buttons.A);
 
                 Assert.IsType(mode, run.Screen);
@@ -33,32 +34,15 @@ namespace Flash_Cards.Tests
                 // Plain select: the mode's music is stopped on its first input pass.
                 Assert.False(run.MusicPlays);
 
-                double back = run.UntilMainMenu();
+                double end = run.UntilMainMenu(60);
 
-                // Card n speaks one second into its four-second slot; the trial cut comes in the
-                // last second of card 3 (T = 13), then the screens fade out and in.
-                string[] v = voices.Split(' ');
-                Assert.Equal(new[] { "3 " + v[0], "7 " + v[1], "11 " + v[2] }, run.Voices);
-                Assert.InRange(back, 13.5, 14.5);
+                // Card n speaks one second into its four-second slot (T = 4n - 1). Trial cuts the
+                // run in the last second of card 3 (T = 13); the full colour set ends at T = 46.
+                // The screens then take about a second to fade out and in.
+                Assert.Equal(voices.Split(' ').Select((v, i) => (4 * i + 3) + " " + v), run.Voices);
+                Assert.InRange(end, back - 0.5, back + 0.5);
                 Assert.Equal(new[] { typeof(BackgroundScreen), typeof(MainMenuScreen) },
                              h.Screens.GetScreens().Select(s => s.GetType()));
-            }
-        }
-
-        [Fact]
-        public void FullVersionShowsTheWholeSetThenReturns()
-        {
-            using (var h = new GameHarness())
-            {
-                Guide.IsTrialMode = false;
-                var run = new CardRun(h, 2, Buttons.A);
-
-                double back = run.UntilMainMenu(60);
-
-                string[] colours = { "red", "green", "blue", "yellow", "white", "black", "purple", "brown", "orange", "gray", "pink" };
-                Assert.Equal(colours.Select((c, i) => (4 * i + 3) + " " + c), run.Voices);
-                Assert.InRange(back, 46.5, 47.5);
-                Assert.IsType<MainMenuScreen>(h.Top);
             }
         }
 
@@ -67,17 +51,19 @@ namespace Flash_Cards.Tests
         {
             using (var h = new GameHarness())
             {
-                // "Sound off" (X): no voices, the mode's music plays, and it stops at the end.
+                // "Sound off" (X): no voices, the mode's music plays, and it stops at the end; the
+                // cards still run, and trial still ends them after three.
                 var run = new CardRun(h, 2, Buttons.X);
                 run.Step(4);
                 Assert.True(run.MusicPlays);
-                run.UntilMainMenu();
+                Assert.InRange(run.UntilMainMenu(), 13.5, 14.5);
                 Assert.Empty(run.Voices);
                 Assert.Equal(3, run.Cards);
                 Assert.False(run.MusicPlays);
 
                 // "Pause cards" (Y): each card waits for pad A; its voice comes a second after the
-                // release, and the run ends three seconds after the third release.
+                // release, and trial cuts the run three seconds after the third release (the menu
+                // is back about a second later).
                 run = new CardRun(h, 3, Buttons.Y);
                 run.Step(6);
                 Assert.Empty(run.Voices);
@@ -148,6 +134,7 @@ namespace Flash_Cards.Tests
                 h.RunUntil<MainMenuScreen>();
                 Assert.Equal(new[] { typeof(BackgroundScreen), typeof(MainMenuScreen) },
                              h.Screens.GetScreens().Select(s => s.GetType()));
+                // The mode's music, paused with the menu, stays silent.
                 Assert.False(run.MusicPlays);
             }
         }
