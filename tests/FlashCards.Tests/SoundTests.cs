@@ -34,7 +34,7 @@ namespace Flash_Cards.Tests
                 System.Threading.Thread.Sleep(500);
                 h.Step();
 
-                string[] looping = { "Menu_Music", "AlienShipEngineLoop", "Gameplay_Music_Letters", "Gameplay_Music_Colors", "Gameplay_Music_Shapes" };
+                string[] looping = { "Menu_Music", "AlienShipEngineLoop", "Gameplay_Music_Letters", "Gameplay_Music_Numbers", "Gameplay_Music_Colors", "Gameplay_Music_Shapes" };
                 Assert.Equal(looping.OrderBy(n => n), cues.Where(c => c.Value.IsPlaying).Select(c => c.Key).OrderBy(n => n));
 
                 cues["Menu_Music"].Stop(AudioStopOptions.Immediate);

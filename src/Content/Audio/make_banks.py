@@ -7,11 +7,10 @@ import os
 import struct
 
 # Cues the code pauses/resumes or keeps for a whole screen: they loop until stopped.
-LOOPING = ["Menu_Music", "AlienShipEngineLoop",
-           "Gameplay_Music_Letters", "Gameplay_Music_Colors", "Gameplay_Music_Shapes"]
-# Cues that play once ("Gameplay_Music_Numbers" too: its code restarts it).
-ONCE = ["Gameplay_Music_Numbers",
-        "Menu_SFX_SelectionOver1", "Menu_SFX_SelectionOver2", "Menu_SFX_SelectionOver3",
+LOOPING = ["Menu_Music", "AlienShipEngineLoop", "Gameplay_Music_Letters",
+           "Gameplay_Music_Numbers", "Gameplay_Music_Colors", "Gameplay_Music_Shapes"]
+# Cues that play once.
+ONCE = ["Menu_SFX_SelectionOver1", "Menu_SFX_SelectionOver2", "Menu_SFX_SelectionOver3",
         "Menu_SFX_SelectionOver4", "Menu_SFX_SelectionOver5", "Menu_SFX_SelectionOver6",
         "Menu_SFX_SelectionOver7", "Menu_SFX_Confirm", "Menu_SFX_Back", "Intro_SFX_SplashScreen",
         "AlienCollectLetter", "AlienShipCollide", "AlienShipCrash"]
