@@ -54,7 +54,7 @@ namespace Flash_Cards
         {
             get
             {
-                return new Circle(Position, Tile.Width / 1.5f);
+                return new Circle(Position, Tile.Width / 3f);
             }
         }
 
