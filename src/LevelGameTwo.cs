@@ -1829,7 +1829,7 @@ namespace Flash_Cards
             right = Math.Min(right, Width - 1);
 
             int top = (int)Math.Floor(cameraPositionY / TileGameTwo.Height);
-            int bottom = top + spriteBatch.GraphicsDevice.Viewport.Height / TileGameTwo.Height;
+            int bottom = top + spriteBatch.GraphicsDevice.Viewport.Height / TileGameTwo.Height + 1;
             bottom = Math.Min(bottom, Height - 1);
 
             // For each tile position
