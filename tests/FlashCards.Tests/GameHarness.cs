@@ -22,7 +22,7 @@ namespace Flash_Cards.Tests
         /// <summary>
         /// A connected pad with nothing pressed.
         /// </summary>
-        public static readonly GamePadState Released = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0);
+        public static readonly GamePadState Released = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new Buttons[0]);
 
         public readonly FlashCardsGame Game;
         public readonly ScreenManager Screens;
