@@ -33,6 +33,13 @@ namespace Flash_Cards.Tests
         /// </summary>
         public GamePadState Pad = Released;
 
+        /// <summary>
+        /// Whether Step draws the screens. The card screens run their cards from Draw; the mini
+        /// games run in Update, so their tests may skip the drawing once the game is shown.
+        /// RunUntil turns it back on.
+        /// </summary>
+        public bool Drawing = true;
+
         TimeSpan total;
 
         public GameHarness()
@@ -60,7 +67,8 @@ namespace Flash_Cards.Tests
                 FrameworkDispatcher.Update();
                 foreach (IUpdateable component in Game.Components.OfType<IUpdateable>().ToList())
                     component.Update(gameTime);
-                Screens.Draw(gameTime);
+                if (Drawing)
+                    Screens.Draw(gameTime);
             }
         }
 
@@ -89,10 +97,12 @@ namespace Flash_Cards.Tests
         }
 
         /// <summary>
-        /// Steps until a screen of type T is active and on top, or fails.
+        /// Steps until a screen of type T is active and on top, or fails. It turns the drawing
+        /// back on: the loading screen loads only after a frame drawn alone.
         /// </summary>
         public T RunUntil<T>(double maxSeconds = 20) where T : GameScreen
         {
+            Drawing = true;
             for (int i = 0; i < maxSeconds * 60; i++)
             {
                 if (Top is T screen && screen.ScreenState == ScreenState.Active)

@@ -28,7 +28,10 @@ namespace Flash_Cards.Tests
             h.Press(Buttons.A);
             h.RunUntil<MiniGameMainMenuScreen>();
             h.Press(Buttons.A);
-            return h.RunUntil<PlatformerGame>();
+            PlatformerGame game = h.RunUntil<PlatformerGame>();
+            // The game is drawn while it fades in; it runs in Update, so skip the drawing after.
+            h.Drawing = false;
+            return game;
         }
 
         static Level LevelOf(PlatformerGame game)

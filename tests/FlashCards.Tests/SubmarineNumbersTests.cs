@@ -31,7 +31,10 @@ namespace Flash_Cards.Tests
             h.RunUntil<MiniGameMainMenuScreen>();
             h.Press(Buttons.DPadDown);
             h.Press(Buttons.A);
-            return h.RunUntil<PlatformerGameTwo>();
+            PlatformerGameTwo game = h.RunUntil<PlatformerGameTwo>();
+            // The game is drawn while it fades in; it runs in Update, so skip the drawing after.
+            h.Drawing = false;
+            return game;
         }
 
         static LevelGameTwo Level(PlatformerGameTwo game)
