@@ -37,6 +37,8 @@ namespace Flash_Cards.Tests
         {
             MiniLoadingScreen.Load(h.Screens, true, PlayerIndex.One, new PlatformerGameThree());
             var game = h.RunUntil<PlatformerGameThree>();
+            // The game runs in Update: the rule tests skip the drawing (the job test draws).
+            h.Drawing = false;
             h.Press(Buttons.A);
             h.Pad = Pad(new Vector2(0.2f, 0));
             h.Step();
