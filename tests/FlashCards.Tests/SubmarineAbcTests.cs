@@ -18,16 +18,27 @@ namespace Flash_Cards.Tests
         static readonly Buttons[] None = new Buttons[0];
 
         /// <summary>
-        /// Main menu → "New Mini Games" → "Submarine ABCs".
+        /// Opens the game as its menu entry does: through the menus ("New Mini Games", then the
+        /// game's entry) for the job test, or straight through the loading screen.
         /// </summary>
-        static PlatformerGame Open(GameHarness h)
+        static PlatformerGame Open(GameHarness h, bool viaMenu = false)
         {
+            if (!viaMenu)
+            {
+                MiniLoadingScreen.Load(h.Screens, true, PlayerIndex.One, new PlatformerGame());
+                return Shown(h);
+            }
             h.RunUntil<MainMenuScreen>();
             for (int i = 0; i < 4; i++)
                 h.Press(Buttons.DPadDown);
             h.Press(Buttons.A);
             h.RunUntil<MiniGameMainMenuScreen>();
             h.Press(Buttons.A);
+            return Shown(h);
+        }
+
+        static PlatformerGame Shown(GameHarness h)
+        {
             PlatformerGame game = h.RunUntil<PlatformerGame>();
             // The game is drawn while it fades in; it runs in Update, so skip the drawing after.
             h.Drawing = false;
@@ -106,7 +117,7 @@ namespace Flash_Cards.Tests
         {
             using (var h = new GameHarness())
             {
-                PlatformerGame game = Open(h);
+                PlatformerGame game = Open(h, true);
                 h.StepSeconds(1);
 
                 Level level = LevelOf(game);

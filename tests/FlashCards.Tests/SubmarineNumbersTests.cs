@@ -20,10 +20,16 @@ namespace Flash_Cards.Tests
         static readonly TimeSpan FullClock = TimeSpan.FromMinutes(3.5);
 
         /// <summary>
-        /// Main menu, "New Mini Games", then "Submarine Numbers", the second entry.
+        /// Opens the game as its menu entry does: through the menus ("New Mini Games", then the
+        /// game's entry) for the job test, or straight through the loading screen.
         /// </summary>
-        static PlatformerGameTwo Open(GameHarness h)
+        static PlatformerGameTwo Open(GameHarness h, bool viaMenu = false)
         {
+            if (!viaMenu)
+            {
+                MiniLoadingScreen.Load(h.Screens, true, PlayerIndex.One, new PlatformerGameTwo());
+                return Shown(h);
+            }
             h.RunUntil<MainMenuScreen>();
             for (int i = 0; i < 4; i++)
                 h.Press(Buttons.DPadDown);
@@ -31,6 +37,11 @@ namespace Flash_Cards.Tests
             h.RunUntil<MiniGameMainMenuScreen>();
             h.Press(Buttons.DPadDown);
             h.Press(Buttons.A);
+            return Shown(h);
+        }
+
+        static PlatformerGameTwo Shown(GameHarness h)
+        {
             PlatformerGameTwo game = h.RunUntil<PlatformerGameTwo>();
             // The game is drawn while it fades in; it runs in Update, so skip the drawing after.
             h.Drawing = false;
@@ -78,7 +89,7 @@ namespace Flash_Cards.Tests
         {
             using (var h = new GameHarness())
             {
-                var game = Open(h);
+                var game = Open(h, true);
                 var level = Level(game);
                 Assert.Equal(new Vector2(96, 128), level.Player.Position);
 
