@@ -50,6 +50,11 @@ namespace Flash_Cards.Tests
             typeof(SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.OpenALSoundController")
                 .GetMethod("EnsureInitialized", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, null);
+            // MonoGame takes the first thread that touches it for the UI thread; xunit may run
+            // each test on another one, and the graphics calls would wait for the first.
+            typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
+                .GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, Environment.CurrentManagedThreadId);
             Game = new FlashCardsGame();
             Game.RunOneFrame();
             Screens = Game.Components.OfType<ScreenManager>().Single();
