@@ -17,8 +17,6 @@ namespace Flash_Cards
         /// </summary>
         public Texture2D[] Textures { get; private set; }
 
-        public RenderTarget2D[] RenderTextures { get; private set; }
-
         /// <summary>
         /// The rate (0-1) at which this layer should scroll.
         /// </summary>

@@ -79,11 +79,6 @@ namespace Flash_Cards
             TransitionOffTime = TimeSpan.FromSeconds(0.5);           
         }
                 
-        public void Initialize()
-        {
-
-        }
-      
         /// <summary>
         /// Load graphics content for the game.
         /// </summary>
@@ -103,7 +98,7 @@ namespace Flash_Cards
 
             if (this.IsActive)
             {
-                // Start up the music (doesn't repeat, handled in code)
+                // Start up the music (paused and resumed with play, handled in code)
                 cueMusic = AudioManager.GetCue("Gameplay_Music_Numbers");
                 cueMusic.Play();
 
