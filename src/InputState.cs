@@ -31,13 +31,13 @@ namespace Flash_Cards
 
         /// <summary>
         /// Card option: each card waits for the A button. Set by PauseCards and
-        /// PauseCardsMuteSounds, cleared by a plain menu select.
+        /// PauseCardsMuteSounds, cleared by a plain menu select outside the pause menus.
         /// </summary>
         public bool pauseSound;
 
         /// <summary>
         /// Card option: the voices are muted and the gameplay music plays. Set by
-        /// IsSoundOff and PauseCardsMuteSounds, cleared by a plain menu select.
+        /// IsSoundOff and PauseCardsMuteSounds, cleared by a plain menu select outside the pause menus.
         /// </summary>
         public bool soundIsNowOff;
 
@@ -150,10 +150,7 @@ namespace Flash_Cards
         public bool IsMenuSelect(PlayerIndex? controllingPlayer,
                                  out PlayerIndex playerIndex)
         {
-            bool select = IsNewKeyPress(Keys.Space, controllingPlayer, out playerIndex) ||
-                          IsNewKeyPress(Keys.Enter, controllingPlayer, out playerIndex) ||
-                          IsNewButtonPress(Buttons.A, controllingPlayer, out playerIndex) ||
-                          IsNewButtonPress(Buttons.Start, controllingPlayer, out playerIndex);
+            bool select = IsPauseMenuSelect(controllingPlayer, out playerIndex);
 
             if (select)
             {
@@ -162,6 +159,19 @@ namespace Flash_Cards
             }
 
             return select;
+        }
+
+        /// <summary>
+        /// Checks for a select in a pause menu: the keys and buttons of IsMenuSelect, but the
+        /// card options chosen on the main menu stay for the rest of the run.
+        /// </summary>
+        public bool IsPauseMenuSelect(PlayerIndex? controllingPlayer,
+                                      out PlayerIndex playerIndex)
+        {
+            return IsNewKeyPress(Keys.Space, controllingPlayer, out playerIndex) ||
+                   IsNewKeyPress(Keys.Enter, controllingPlayer, out playerIndex) ||
+                   IsNewButtonPress(Buttons.A, controllingPlayer, out playerIndex) ||
+                   IsNewButtonPress(Buttons.Start, controllingPlayer, out playerIndex);
         }
 
         /// <summary>

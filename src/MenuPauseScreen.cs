@@ -77,7 +77,7 @@ namespace Flash_Cards
             PlayerIndex playerIndex;
 
             // Accept or cancel the menu?
-            if (input.IsMenuSelect(ControllingPlayer, out playerIndex))
+            if (input.IsPauseMenuSelect(ControllingPlayer, out playerIndex))
             {
                 menuEntries[selectedEntry].OnSelectEntry(playerIndex);
             }

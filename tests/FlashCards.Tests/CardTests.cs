@@ -109,7 +109,7 @@ namespace Flash_Cards.Tests
         {
             using (var h = new GameHarness())
             {
-                var run = new CardRun(h, 0, Buttons.X);
+                var run = new CardRun(h, 1, Buttons.X);
                 run.Step(4);
 
                 run.Press(Buttons.Back);
@@ -119,10 +119,12 @@ namespace Flash_Cards.Tests
                 Assert.Equal(1, run.Cards);
                 Assert.False(run.MusicPlays);
 
-                // "Resume Play" (the first entry): card B comes three seconds of play later.
+                // "Resume Play" (the first entry) keeps the sound-off option: the music plays on,
+                // no number is spoken, and card 2 comes three seconds of play later.
                 run.Press(Buttons.A);
-                Assert.True(run.MusicPlays);
                 run.Step(3.5);
+                Assert.True(run.MusicPlays);
+                Assert.Empty(run.Voices);
                 Assert.Equal(2, run.Cards);
                 Assert.Same(run.Screen, h.Top);
 
