@@ -15,8 +15,6 @@ namespace Flash_Cards
     {
         Texture2D overlayPopup;
 
-        const string usageText = "A / Enter: Purchase Game     B / Esc: Quit";
-
         public GameOverScreen()
         {
             IsPopup = true;
@@ -62,7 +60,6 @@ namespace Flash_Cards
         public override void Draw(GameTime gameTime)
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            SpriteFont font = ScreenManager.ScreenFont;
 
             // Darkens the screens underneath by two thirds of the transition alpha.
             ScreenManager.FadeBackBufferToBlack(TransitionAlpha * 2 / 3);
@@ -70,12 +67,10 @@ namespace Flash_Cards
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Vector2 center = new Vector2(viewport.Width / 2, viewport.Height / 2);
             Vector2 overlayCenter = new Vector2(overlayPopup.Width / 2, overlayPopup.Height / 2);
-            Vector2 textCenter = font.MeasureString(usageText) / 2;
             Color color = Color.White * (TransitionAlpha / 255f);
 
             spriteBatch.Begin();
             spriteBatch.Draw(overlayPopup, center, null, color, 0f, overlayCenter, 1.0f, SpriteEffects.None, 0);
-            spriteBatch.DrawString(font, usageText, center, color, 0f, textCenter, 1.0f, SpriteEffects.None, 0);
             spriteBatch.End();
         }
     }

@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 # Writes the placeholder XACT banks audioFlashCards.xgs/.xwb/.xsb next to this script: one 0.1 s
 # silent wave (22050 Hz mono 16-bit) that every cue plays. The byte layout is the one MonoGame
-# 3.8.3's AudioEngine/WaveBank/SoundBank read (shared/gaps/E-xact.md). Real audio needs the XACT tool.
+# 3.8.3's AudioEngine/WaveBank/SoundBank read. Real audio needs the XACT tool.
 # Usage: add a cue name to a list below, then run  python3 src/Content/Audio/make_banks.py
 import os
 import struct
