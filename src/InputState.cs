@@ -36,8 +36,8 @@ namespace Flash_Cards
         public bool pauseSound;
 
         /// <summary>
-        /// Card option: the voices are muted and the gameplay music plays. Set by
-        /// IsSoundOff and PauseCardsMuteSounds, cleared by a plain menu select outside the pause menus.
+        /// Card option: the voices are muted and the gameplay music plays. Set by IsSoundOff
+        /// and PauseCardsMuteSounds, cleared by a plain menu select outside the pause menus.
         /// </summary>
         public bool soundIsNowOff;
 
