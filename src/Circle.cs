@@ -27,7 +27,7 @@ namespace Flash_Cards
 
             float distanceSquared = direction.LengthSquared();
 
-            return ((distanceSquared > 0) && (distanceSquared < this.Radius * this.Radius));
+            return (distanceSquared < this.Radius * this.Radius);
         }
     }
 }

@@ -32,6 +32,8 @@ namespace Flash_Cards.Tests
 
             Assert.True(new Circle(new Vector2(90, 110), 21.333334f).Intersects(box));
             Assert.False(new Circle(new Vector2(70, 110), 21.333334f).Intersects(box));
+            // A centre inside the box, as under a wide beam, touches it too.
+            Assert.True(new Circle(new Vector2(125, 115), 21.333334f).Intersects(box));
             // Near a corner the distance is measured to the corner, not to each edge.
             Assert.False(new Circle(new Vector2(84, 84), 21.333334f).Intersects(box));
         }
