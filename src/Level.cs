@@ -1110,12 +1110,12 @@ namespace Flash_Cards
                 }
                 else
                 {
-                    if (!enemy.BoundingRectangle.Intersects(Player.BoundingRectangle))
+                    if (enemies.TrueForAll(e => !e.BoundingRectangle.Intersects(Player.BoundingRectangle)))
                     {
-                        // Time is added once for every monster not overlapping the player, so with
-                        // several monsters the 3-second hold ends sooner than 3 s. The counter is
-                        // reset only on a fresh touch, when touchEnemy was false.
-                        boundCounter += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                        // While no monster overlaps the player, each adds its share of the frame
+                        // time, so the hold ends after 3 s clear of them all. The counter is reset
+                        // only on a fresh touch, when touchEnemy was false.
+                        boundCounter += (float)gameTime.ElapsedGameTime.TotalSeconds / enemies.Count;
                         if (boundCounter >= 3)
                         {
                             touchEnemy = false;

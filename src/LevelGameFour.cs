@@ -39,6 +39,10 @@ namespace Flash_Cards
         /// has been removed, so at most one letter is ever being collected at a time.
         /// </summary>
         private bool goalCount = false;
+        /// <summary>
+        /// The place in its list of the letter being collected; only that letter is removed.
+        /// </summary>
+        private int collectedIndex = 0;
         private bool aCollected = false;
         private bool bCollected = false;
         private bool cCollected = false;
@@ -888,16 +892,17 @@ namespace Flash_Cards
                     OnLetterACollected(lettera, Player);
                     aCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     // Starts the 330 ms window. The letter stays in the list and keeps drawing
                     // until the window expires.
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    // The removal branch runs only after the window has expired and only while
-                    // this letter kind's own flag is set. Other kinds' lists skip it because their
-                    // flags stay false.
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && aCollected)
+                    // The removal branch runs only after the window has expired, only while this
+                    // letter kind's own flag is set and only for the letter that was hit. Other
+                    // kinds' lists skip it because their flags stay false.
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && aCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -930,11 +935,12 @@ namespace Flash_Cards
                     OnLetterBCollected(letterb, Player);
                     bCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && bCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && bCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -961,11 +967,12 @@ namespace Flash_Cards
                     OnLetterCCollected(letterc, Player);
                     cCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && cCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && cCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -992,11 +999,12 @@ namespace Flash_Cards
                     OnLetterDCollected(letterd, Player);
                     dCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && dCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && dCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1023,11 +1031,12 @@ namespace Flash_Cards
                     OnLetterECollected(lettere, Player);
                     eCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && eCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && eCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1054,11 +1063,12 @@ namespace Flash_Cards
                     OnLetterFCollected(letterf, Player);
                     fCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && fCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && fCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1085,11 +1095,12 @@ namespace Flash_Cards
                     OnLetterGCollected(letterg, Player);
                     gCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && gCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && gCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1116,11 +1127,12 @@ namespace Flash_Cards
                     OnLetterHCollected(letterh, Player);
                     hCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && hCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && hCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1147,11 +1159,12 @@ namespace Flash_Cards
                     OnLetterICollected(letteri, Player);
                     iCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && iCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && iCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1178,11 +1191,12 @@ namespace Flash_Cards
                     OnLetterJCollected(letterj, Player);
                     jCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && jCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && jCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1209,11 +1223,12 @@ namespace Flash_Cards
                     OnLetterKCollected(letterk, Player);
                     kCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && kCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && kCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1240,11 +1255,12 @@ namespace Flash_Cards
                     OnLetterLCollected(letterl, Player);
                     lCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && lCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && lCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1271,11 +1287,12 @@ namespace Flash_Cards
                     OnLetterMCollected(letterm, Player);
                     mCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && mCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && mCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1302,11 +1319,12 @@ namespace Flash_Cards
                     OnLetterNCollected(lettern, Player);
                     nCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && nCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && nCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1333,11 +1351,12 @@ namespace Flash_Cards
                     OnLetterOCollected(lettero, Player);
                     oCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && oCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && oCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1364,11 +1383,12 @@ namespace Flash_Cards
                     OnLetterPCollected(letterp, Player);
                     pCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && pCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && pCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1395,11 +1415,12 @@ namespace Flash_Cards
                     OnLetterQCollected(letterq, Player);
                     qCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && qCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && qCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1426,11 +1447,12 @@ namespace Flash_Cards
                     OnLetterRCollected(letterr, Player);
                     rCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && rCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && rCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1457,11 +1479,12 @@ namespace Flash_Cards
                     OnLetterSCollected(letters, Player);
                     sCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && sCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && sCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1488,11 +1511,12 @@ namespace Flash_Cards
                     OnLetterTCollected(lettert, Player);
                     tCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && tCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && tCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1519,11 +1543,12 @@ namespace Flash_Cards
                     OnLetterUCollected(letteru, Player);
                     uCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && uCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && uCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1550,11 +1575,12 @@ namespace Flash_Cards
                     OnLetterVCollected(letterv, Player);
                     vCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && vCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && vCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1581,11 +1607,12 @@ namespace Flash_Cards
                     OnLetterWCollected(letterw, Player);
                     wCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && wCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && wCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1612,11 +1639,12 @@ namespace Flash_Cards
                     OnLetterXCollected(letterx, Player);
                     xCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && xCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && xCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1643,11 +1671,12 @@ namespace Flash_Cards
                     OnLetterYCollected(lettery, Player);
                     yCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && yCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && yCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1674,11 +1703,12 @@ namespace Flash_Cards
                     OnLetterZCollected(letterz, Player);
                     zCollected = true;
                     goalCount = true;
+                    collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
                 else
                 {
-                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && zCollected)
+                    if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && zCollected && i == collectedIndex)
                     {
                         // Remove the gem and deincrement the count.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
@@ -1726,12 +1756,11 @@ namespace Flash_Cards
                 else
                 {
                     // Counts the time since the cat left the enemy, after three seconds the enemy is released.
-                    if (!enemy.BoundingRectangle.Intersects(Player.BoundingRectangle))
+                    if (enemies.TrueForAll(e => !e.BoundingRectangle.Intersects(Player.BoundingRectangle)))
                     {
-                        // The counter is added to once for every enemy not overlapping the player
-                        // in a frame. With 4 such enemies at 60 fps it grows by about 4/60 per
-                        // frame and reaches 3 after roughly 0.75 s of game time.
-                        boundCounter += (float)(gameTime.ElapsedGameTime).TotalSeconds;
+                        // While no enemy overlaps the player, each adds its share of the frame
+                        // time, so the counter reaches 3 after 3 s clear of them all.
+                        boundCounter += (float)(gameTime.ElapsedGameTime).TotalSeconds / enemies.Count;
                         // Once released, the next overlap charges the penalty again.
                         if (boundCounter >= 3)
                         {

@@ -28,6 +28,10 @@ namespace Flash_Cards
 		/// Shared by all 26 letter kinds; true from a letter hit until that letter is removed.
 		/// </summary>
 		bool goalCollected = false;
+		/// <summary>
+		/// The place in its list of the letter being collected; only that letter is removed.
+		/// </summary>
+		int collectedIndex = 0;
 
 		/// <summary>
 		/// Marks which letter list owns the letter in its collect animation. At most one of these
@@ -852,9 +856,10 @@ namespace Flash_Cards
 					OnLetterACollected(lettera, this.Player);
 					aCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && aCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && aCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					// Decrementing i keeps the loop from skipping the item that shifts into the
@@ -885,9 +890,10 @@ namespace Flash_Cards
 					OnLetterBCollected(letterb, this.Player);
 					bCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && bCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && bCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterbs.RemoveAt(i--);
@@ -910,9 +916,10 @@ namespace Flash_Cards
 					OnLetterCCollected(letterc, this.Player);
 					cCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && cCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && cCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					lettercs.RemoveAt(i--);
@@ -935,9 +942,10 @@ namespace Flash_Cards
 					OnLetterDCollected(letterd, this.Player);
 					dCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && dCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && dCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterds.RemoveAt(i--);
@@ -960,9 +968,10 @@ namespace Flash_Cards
 					OnLetterECollected(lettere, this.Player);
 					eCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && eCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && eCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letteres.RemoveAt(i--);
@@ -985,9 +994,10 @@ namespace Flash_Cards
 					OnLetterFCollected(letterf, this.Player);
 					fCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && fCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && fCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterfs.RemoveAt(i--);
@@ -1010,9 +1020,10 @@ namespace Flash_Cards
 					OnLetterGCollected(letterg, this.Player);
 					gCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && gCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && gCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					lettergs.RemoveAt(i--);
@@ -1035,9 +1046,10 @@ namespace Flash_Cards
 					OnLetterHCollected(letterh, this.Player);
 					hCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && hCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && hCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterhs.RemoveAt(i--);
@@ -1060,9 +1072,10 @@ namespace Flash_Cards
 					OnLetterICollected(letteri, this.Player);
 					iCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && iCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && iCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letteris.RemoveAt(i--);
@@ -1085,9 +1098,10 @@ namespace Flash_Cards
 					OnLetterJCollected(letterj, this.Player);
 					jCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && jCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && jCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterjs.RemoveAt(i--);
@@ -1110,9 +1124,10 @@ namespace Flash_Cards
 					OnLetterKCollected(letterk, this.Player);
 					kCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && kCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && kCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterks.RemoveAt(i--);
@@ -1135,9 +1150,10 @@ namespace Flash_Cards
 					OnLetterLCollected(letterl, this.Player);
 					lCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && lCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && lCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterls.RemoveAt(i--);
@@ -1160,9 +1176,10 @@ namespace Flash_Cards
 					OnLetterMCollected(letterm, this.Player);
 					mCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && mCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && mCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterms.RemoveAt(i--);
@@ -1185,9 +1202,10 @@ namespace Flash_Cards
 					OnLetterNCollected(lettern, this.Player);
 					nCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && nCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && nCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterns.RemoveAt(i--);
@@ -1210,9 +1228,10 @@ namespace Flash_Cards
 					OnLetterOCollected(lettero, this.Player);
 					oCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && oCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && oCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letteros.RemoveAt(i--);
@@ -1235,9 +1254,10 @@ namespace Flash_Cards
 					OnLetterPCollected(letterp, this.Player);
 					pCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && pCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && pCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterps.RemoveAt(i--);
@@ -1260,9 +1280,10 @@ namespace Flash_Cards
 					OnLetterQCollected(letterq, this.Player);
 					qCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && qCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && qCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterqs.RemoveAt(i--);
@@ -1285,9 +1306,10 @@ namespace Flash_Cards
 					OnLetterRCollected(letterr, this.Player);
 					rCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && rCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && rCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterrs.RemoveAt(i--);
@@ -1310,9 +1332,10 @@ namespace Flash_Cards
 					OnLetterSCollected(letters, this.Player);
 					sCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && sCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && sCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterss.RemoveAt(i--);
@@ -1335,9 +1358,10 @@ namespace Flash_Cards
 					OnLetterTCollected(lettert, this.Player);
 					tCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && tCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && tCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterts.RemoveAt(i--);
@@ -1360,9 +1384,10 @@ namespace Flash_Cards
 					OnLetterUCollected(letteru, this.Player);
 					uCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && uCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && uCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterus.RemoveAt(i--);
@@ -1385,9 +1410,10 @@ namespace Flash_Cards
 					OnLetterVCollected(letterv, this.Player);
 					vCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && vCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && vCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					lettervs.RemoveAt(i--);
@@ -1410,9 +1436,10 @@ namespace Flash_Cards
 					OnLetterWCollected(letterw, this.Player);
 					wCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && wCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && wCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterws.RemoveAt(i--);
@@ -1435,9 +1462,10 @@ namespace Flash_Cards
 					OnLetterXCollected(letterx, this.Player);
 					xCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && xCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && xCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterxs.RemoveAt(i--);
@@ -1460,9 +1488,10 @@ namespace Flash_Cards
 					OnLetterYCollected(lettery, this.Player);
 					yCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && yCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && yCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterys.RemoveAt(i--);
@@ -1485,9 +1514,10 @@ namespace Flash_Cards
 					OnLetterZCollected(letterz, this.Player);
 					zCollected = true;
 					goalCollected = true;
+					collectedIndex = i;
 					allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330.0f);
 				}
-				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && zCollected == true)
+				else if (allowGemCollectedAnimateTimer < TimeSpan.Zero && zCollected == true && i == collectedIndex)
 				{
 					allowGemCollectedAnimateTimer = TimeSpan.Zero;
 					letterzs.RemoveAt(i--);
@@ -1530,12 +1560,11 @@ namespace Flash_Cards
 						boundCounter = 0.0f;
 					}
 				}
-				else if (enemy.BoundingRectangle.Intersects(this.Player.BoundingRectangle) == false)
+				else if (enemies.TrueForAll(e => !e.BoundingRectangle.Intersects(this.Player.BoundingRectangle)))
 				{
-					// The counter advances once for every enemy not touching the player, not once
-					// per frame. With four such enemies it gains four frame times each frame and
-					// reaches 3 after about 0.75 seconds of play.
-					boundCounter += (float)gameTime.ElapsedGameTime.TotalSeconds;
+					// While no enemy touches the player, each adds its share of the frame time, so
+					// the counter reaches 3 after 3 seconds clear of them all.
+					boundCounter += (float)gameTime.ElapsedGameTime.TotalSeconds / enemies.Count;
 					if (boundCounter >= 3.0f)
 					{
 						touchEnemy = false;

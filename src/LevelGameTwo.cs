@@ -1440,10 +1440,9 @@ namespace Flash_Cards
         private void UpdateEnemies(GameTime gameTime)
         {
             
-                    // touchEnemy and boundCounter are shared by every enemy, and each enemy the
-                    // player is not touching adds the frame time once. With four enemies out of
-                    // reach, boundCounter passes 3 after about 0.75 s of play rather than 3 s. The
-                    // away-count can also run while the player is touching a different enemy.
+                    // touchEnemy and boundCounter are shared by every enemy. While the player
+                    // touches none of them, each adds its share of the frame time, so boundCounter
+                    // passes 3 after 3 s clear of them all.
                     foreach (EnemyGameTwo enemy in enemies)
                 {
                     enemy.Update(gameTime);
@@ -1465,12 +1464,10 @@ namespace Flash_Cards
                     else 
                     {
                        
-                        enemyRectangle = enemy.BoundingRectangle;
-
                         // Second step - count time away from the enemy
-                        if (!enemyRectangle.Intersects(Player.BoundingRectangle))
+                        if (enemies.TrueForAll(e => !e.BoundingRectangle.Intersects(Player.BoundingRectangle)))
                         {
-                            boundCounter += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                            boundCounter += (float)gameTime.ElapsedGameTime.TotalSeconds / enemies.Count;
 
                             // After 3 s counted away, the latch and the left motor are released.
                             // The counter is not cleared here, so the next touch resets it.

@@ -220,6 +220,9 @@ namespace Flash_Cards
         }
       }
 
+      this.wasExitPressed = exitPressed;
+      this.wasContinuePressed = continuePressed;
+
       if (!level.Player.IsAlive || level.ReachedExit
                                   || level.TimeRemaining == TimeSpan.Zero)
       {
@@ -296,9 +299,6 @@ namespace Flash_Cards
           if (level.Player.movement.Length() > 0f && startOverlayOne)
             startOverlayTwo = true;
         }
-
-        this.wasExitPressed = exitPressed;
-        this.wasContinuePressed = continuePressed;
 
         if (level.leftMotor == true)
         {

@@ -249,6 +249,9 @@ namespace Flash_Cards
             }
 
 
+            wasExitPressed = exitPressed;
+            wasContinuePressed = continuePressed;
+
             // Movement is zeroed whenever play is halted, so the craft stops.
             if (!level.Player.IsAlive || level.ReachedExit || level.TimeRemaining == TimeSpan.Zero)
             {
@@ -333,9 +336,6 @@ namespace Flash_Cards
                     if (level.Player.movement.Length() > 0f && startOverlayOne)
                         startOverlayTwo = true;
                 }
-
-                wasExitPressed = exitPressed;
-                wasContinuePressed = continuePressed;
                 
                 if (level.leftMotor)
                     GamePad.SetVibration(ControllingPlayer.Value, .15f, 0f);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -243,6 +244,30 @@ namespace Flash_Cards.Tests
         }
 
         [Fact]
+        public void TheBeamRemovesTheBubbleItHitsWhenTwoOfAKindShareTheLevel()
+        {
+            using (var h = new GameHarness())
+            {
+                var game = Play(h);
+                // The Demo level with its second bubble, b, made a second a.
+                string path = Path.GetTempFileName();
+                File.WriteAllText(path, File.ReadAllText(Path.Combine(AppContext.BaseDirectory,
+                    "GamesScreens/LevelData/GameThree/Levels/Demo/0.txt")).Replace("#..a..b", "#..a..a"));
+                var level = new LevelGameThree(h.Game.Services, path);
+                typeof(PlatformerGameThree).GetField("level", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, level);
+
+                // The second a goes and scores no more; the first is still there to take.
+                Collect(h, game, 416);
+                Assert.Equal(30, level.Score);
+                Collect(h, game, 416);
+                Assert.Equal(30, level.Score);
+                Collect(h, game, 224);
+                Assert.Equal(60, level.Score);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void PassingTheRightEdgeAbove100WinsAndContinueLoadsTheNextLevel()
         {
             using (var h = new GameHarness())
@@ -290,7 +315,7 @@ namespace Flash_Cards.Tests
                 LevelGameThree level = LevelOf(game);
                 Collect(h, game, 224);
 
-                // The clock is wound to its last half second rather than run for 3:30.
+                // The clock is wound to its last frames rather than run for 3:30.
                 RunOutOfTime(h, level);
                 Assert.False(level.ReachedExit);
                 Assert.True(level.Player.IsAlive);
@@ -317,11 +342,15 @@ namespace Flash_Cards.Tests
             }
         }
 
+        /// <summary>
+        /// Winds the clock to its last frames and presses A (the beam) in the last one, which
+        /// must not hold up the Continue press that follows.
+        /// </summary>
         static void RunOutOfTime(GameHarness h, LevelGameThree level)
         {
             typeof(LevelGameThree).GetField("timeRemaining", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(level, TimeSpan.FromSeconds(0.5));
-            h.StepSeconds(1);
+                .SetValue(level, TimeSpan.FromSeconds(0.025));
+            h.Press(Buttons.A);
             Assert.Equal(TimeSpan.Zero, level.TimeRemaining);
         }
 

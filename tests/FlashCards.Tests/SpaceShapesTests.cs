@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -209,10 +210,11 @@ namespace Flash_Cards.Tests
                 Assert.Equal(Start, level.Player.Position);
                 Assert.Equal(30, level.Score);
 
-                // The clock, wound to its last second, runs out: lost; Continue replays from 0.
+                // The clock runs out in the frame after A is pressed: lost; Continue (A again)
+                // replays from 0.
                 typeof(LevelGameFour).GetField("timeRemaining", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .SetValue(level, TimeSpan.FromSeconds(0.5));
-                h.StepSeconds(1);
+                    .SetValue(level, TimeSpan.FromSeconds(0.025));
+                h.Press(Buttons.A);
                 Assert.Equal(TimeSpan.Zero, level.TimeRemaining);
                 Assert.False(level.ReachedExit);
                 h.Press(Buttons.A);
@@ -220,6 +222,30 @@ namespace Flash_Cards.Tests
                 Assert.NotSame(level, again);
                 Assert.Equal(0, again.Score);
                 Assert.True(again.TimeRemaining > TimeSpan.FromSeconds(209.9));
+            }
+        }
+
+        [Fact]
+        public void TheBeamRemovesTheShapeItHitsWhenTwoOfAKindShareTheLevel()
+        {
+            using (var h = new GameHarness())
+            {
+                var game = Play(h);
+                // The Demo level with its second shape, i, made a second a.
+                string path = Path.GetTempFileName();
+                File.WriteAllText(path, File.ReadAllText(Path.Combine(AppContext.BaseDirectory,
+                    "GamesScreens/LevelData/GameFour/Levels/Demo/0.txt")).Replace("#..a..i", "#..a..a"));
+                var level = new LevelGameFour(h.Game.Services, path);
+                typeof(PlatformerGameFour).GetField("level", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, level);
+
+                // The second a goes and scores no more; the first is still there to take.
+                Collect(h, game, 416);
+                Assert.Equal(30, level.Score);
+                Collect(h, game, 416);
+                Assert.Equal(30, level.Score);
+                Collect(h, game, 224);
+                Assert.Equal(60, level.Score);
+                File.Delete(path);
             }
         }
 

@@ -106,10 +106,14 @@ namespace Flash_Cards.Tests
             h.Pad = GameHarness.Released;
         }
 
+        /// <summary>
+        /// Winds the clock to its last frames and presses A in the last one, which must not hold
+        /// up the Continue press that follows.
+        /// </summary>
         static void RunOut(GameHarness h, Level level)
         {
-            typeof(Level).GetField("timeRemaining", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(level, TimeSpan.FromSeconds(1));
-            h.StepSeconds(1.5);
+            typeof(Level).GetField("timeRemaining", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(level, TimeSpan.FromSeconds(0.025));
+            h.Press(Buttons.A);
         }
 
         [Fact]
@@ -236,7 +240,7 @@ namespace Flash_Cards.Tests
                 SteerTo(h, game, Cell(4, 2));
                 Assert.Equal(1, LettersTaken(level));
 
-                // The clock wound down to its last second runs out.
+                // The clock wound down to its last frames runs out.
                 RunOut(h, level);
                 Assert.Equal(TimeSpan.Zero, level.TimeRemaining);
                 Assert.False(level.ReachedExit);

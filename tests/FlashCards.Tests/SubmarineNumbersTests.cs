@@ -208,7 +208,9 @@ namespace Flash_Cards.Tests
                 h.Press(Buttons.B);
                 Assert.Same(game, h.Top);
 
+                // A pressed in the last frame before the time-out must not hold up Continue.
                 CutClock(level);
+                h.Press(Buttons.A);
                 h.StepSeconds(1.5);
                 Assert.Equal(TimeSpan.Zero, level.TimeRemaining);
                 Assert.False(level.ReachedExit);
@@ -232,12 +234,12 @@ namespace Flash_Cards.Tests
         }
 
         /// <summary>
-        /// Leaves one second on the level's 3:30 clock, so a time-out takes 60 frames, not 12,600.
+        /// Leaves 25 ms on the level's 3:30 clock, so it runs out in the second frame, not after 12,600.
         /// </summary>
         static void CutClock(LevelGameTwo level)
         {
             typeof(LevelGameTwo).GetField("timeRemaining", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(level, TimeSpan.FromSeconds(1));
+                .SetValue(level, TimeSpan.FromSeconds(0.025));
         }
     }
 }
