@@ -175,6 +175,8 @@ namespace Flash_Cards
 
                     // When the letter is collected, advance the pop animation.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= sheetSizePop.X)
+                        currentFramePop.X = sheetSizePop.X - 1;
                 }
 
             }
@@ -191,6 +193,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

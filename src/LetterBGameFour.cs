@@ -217,8 +217,8 @@ namespace Flash_Cards
                             {
                                 currentFrame.Y = 0;
                                 // popPosition is refreshed to the base position, without bounce,
-                                // each time the bubble loop wraps. The pop is drawn at the last
-                                // value stored here.
+                                // each time the bubble loop wraps, and again when it is
+                                // collected.
                                 popPosition = basePosition;
                             }
                         }
@@ -231,9 +231,11 @@ namespace Flash_Cards
                 if (timeSinceLastFramePop > millisecondsPerFramePop)
                 {
                    timeSinceLastFramePop -= millisecondsPerFramePop;
-                   // The pop frame index only increases. There is no wrap here, unlike the bubble
-                   // loop.
+                   // The pop frame index only increases, up to the last frame. There is no wrap
+                   // here, unlike the bubble loop.
                    ++currentFramePop.X;
+                   if (currentFramePop.X >= SheetSizePop.X)
+                       currentFramePop.X = SheetSizePop.X - 1;
                 }                
             }
         }
@@ -252,6 +254,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -123,9 +123,9 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // The pop is drawn at popPosition, which is only set here at the
-                                // end of each 5-frame cycle, about every 500 ms; it is the resting
-                                // spot without bounce.
+                                // The pop is drawn at popPosition, which is set here at the end of
+                                // each 5-frame cycle, about every 500 ms, and on collection; it is
+                                // the resting spot without bounce.
                                 popPosition = basePosition;
                             }
                         }
@@ -141,6 +141,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -152,6 +154,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

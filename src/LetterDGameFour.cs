@@ -125,8 +125,8 @@ namespace Flash_Cards
                                 currentFrame.Y = 0;
 
                                 // With a one-row sheet, this runs each time the idle loop wraps.
-                                // The pop is therefore drawn at the unbounced base position
-                                // captured at the most recent wrap.
+                                // OnCollected captures it too, so the pop is drawn at the
+                                // unbounced base position.
                                 popPosition = basePosition;
 
                             }
@@ -144,6 +144,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -155,6 +157,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -146,8 +146,8 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // The pop location is refreshed only at the end of each full loop,
-                                // so it can trail the bubble's current base by up to a loop.
+                                // The pop location is refreshed at the end of each full loop and
+                                // on collection.
                                 popPosition = basePosition;
                             }
                         }
@@ -165,6 +165,8 @@ namespace Flash_Cards
 
                     // When the letter is collected, advance the pop animation.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
 
             }
@@ -181,6 +183,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

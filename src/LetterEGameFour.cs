@@ -118,8 +118,8 @@ namespace Flash_Cards
                             if (currentFrame.Y >= this.sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // This is the only place popPosition is set, when the 5-frame loop
-                                // wraps. It is the base position, without the current bounce.
+                                // popPosition is set here, when the 5-frame loop wraps, and on
+                                // collection. It is the base position, without the current bounce.
                                 this.popPosition = this.basePosition;
                             }
                         }
@@ -133,9 +133,11 @@ namespace Flash_Cards
                 if (this.timeSinceLastFramePop > millisecondsPerFramePop)
                 {
                     this.timeSinceLastFramePop -= millisecondsPerFramePop;
-                    // Only X advances, one frame per 25 ms or more. Nothing here wraps or resets
-                    // it.
+                    // Only X advances, one frame per 25 ms or more, and it stops at the last
+                    // frame.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
 
                 }
             }
@@ -147,6 +149,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 this.wasCollected = true;
+                this.popPosition = this.basePosition;
             }
         }
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)

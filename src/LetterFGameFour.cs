@@ -172,6 +172,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -190,6 +192,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -152,8 +152,8 @@ namespace Flash_Cards
                             {
                                 // Start at the first frame
                                 currentFrame.Y = 0;
-                                // The pop position is only refreshed when the 5-frame cycle wraps,
-                                // about every 500 ms.
+                                // The pop position is refreshed when the 5-frame cycle wraps,
+                                // about every 500 ms, and on collection.
                                 popPosition = basePosition;
                             }
                         }
@@ -168,6 +168,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                     
                 }
             }
@@ -181,6 +183,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
 
             }
 

@@ -108,8 +108,8 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // The burst location is captured only when the shape loop wraps,
-                                // and it comes from basePosition without the bob.
+                                // The burst location is captured when the shape loop wraps and on
+                                // collection, and it comes from basePosition without the bob.
                                 popPosition = basePosition;
                             }
                         }
@@ -125,6 +125,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -138,6 +140,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

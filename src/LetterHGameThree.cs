@@ -123,8 +123,8 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // This is refreshed only when the five-frame loop wraps, so the
-                                // pop appears at the unbobbed base position.
+                                // This is refreshed when the five-frame loop wraps and on
+                                // collection, so the pop appears at the unbobbed base position.
                                 popPosition = basePosition;
                             }
                         }
@@ -141,6 +141,8 @@ namespace Flash_Cards
                     timeSinceLastFramePop -= millisecondsPerFramePop;
 
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -152,6 +154,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
            
         }

@@ -123,13 +123,15 @@ namespace Flash_Cards
             }
             else
             {
-                // Pop frames advance even while the player is dead, and currentFramePop.X has no
-                // upper limit.
+                // Pop frames advance even while the player is dead, and currentFramePop.X stops at
+                // the last frame.
                 timeSinceLastFramePop += gameTime.ElapsedGameTime.Milliseconds;
                 if (timeSinceLastFramePop > millisecondsPerFramePop)
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= sheetSizePop.X)
+                        currentFramePop.X = sheetSizePop.X - 1;
                 }
             }
         }
@@ -141,6 +143,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -157,8 +157,8 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // popPosition is only recorded when the sheet wraps. A pop drawn
-                                // before the first full loop uses the default zero vector.
+                                // popPosition is recorded when the sheet wraps and on
+                                // collection.
                                 popPosition = basePosition;
                             }
                         }
@@ -176,6 +176,8 @@ namespace Flash_Cards
 
                     // When the letter is collected, advance the pop animation.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
 
             }
@@ -192,6 +194,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

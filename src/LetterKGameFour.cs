@@ -177,6 +177,8 @@ namespace Flash_Cards
 
                     // Only X advances, since the pop sheet is a single row.
                     currentFramePop.X++;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }//end if (timeSinceLastFrame > millisecondsPerFrame)
                 
             }//ned else collected is true condition
@@ -194,6 +196,7 @@ namespace Flash_Cards
 
                 ////indicates item was collected
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

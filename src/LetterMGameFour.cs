@@ -146,6 +146,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -158,6 +160,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
 
         }
@@ -177,8 +180,8 @@ namespace Flash_Cards
             else
             {
 
-                // Drawn at popPosition, the base position stored at the last completed cycle, not
-                // the bobbing Position.
+                // Drawn at popPosition, the base position stored on collection, not the bobbing
+                // Position.
                 spriteBatch.Draw(bubblePop, popPosition,
                         new Rectangle(currentFramePop.X * FrameSizePop.X,
                             currentFramePop.Y * FrameSizePop.Y,

@@ -159,6 +159,8 @@ namespace Flash_Cards
 
                     //Progresses animation
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
 
@@ -175,6 +177,7 @@ namespace Flash_Cards
 
                 // Once this is set, Update and Draw switch to the pop animation.
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -166,9 +166,9 @@ namespace Flash_Cards
                             if (this.currentFrame.Y >= this.sheetSize.Y)
                             {
                                 this.currentFrame.Y = 0;
-                                // The pop position is only refreshed when the 5-frame cycle wraps
-                                // (every 500 ms). The burst is drawn at the unbounced base
-                                // position from the last wrap.
+                                // The pop position is refreshed when the 5-frame cycle wraps
+                                // (every 500 ms) and on collection. The burst is drawn at the
+                                // unbounced base position.
                                 this.popPosition = this.basePosition;
                             }
                         }
@@ -180,10 +180,12 @@ namespace Flash_Cards
                 this.timeSinceLastFramePop += gameTime.ElapsedGameTime.Milliseconds;
                 if (this.timeSinceLastFramePop > this.millisecondsPerFramePop)
                 {
-                    // The pop advances every 25 ms, so the 13 frames take about 325 ms. Nothing
-                    // here caps currentFramePop.X.
+                    // The pop advances every 25 ms, so the 13 frames take about 325 ms; it stops
+                    // at the last frame.
                     this.timeSinceLastFramePop -= this.millisecondsPerFramePop;
                     ++this.currentFramePop.X;
+                    if (this.currentFramePop.X >= this.SheetSizePop.X)
+                        this.currentFramePop.X = this.SheetSizePop.X - 1;
 
                 }
             }
@@ -203,6 +205,7 @@ namespace Flash_Cards
             {
                 this.collectedSound.Play();
                 this.wasCollected = true;
+                this.popPosition = this.basePosition;
             }
         }
 

@@ -162,6 +162,8 @@ namespace Flash_Cards
 
                     // The 13-frame pop takes about 325 ms at 25 ms per frame.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
 
                 }
                     
@@ -177,6 +179,7 @@ namespace Flash_Cards
                 collectedSound.Play();
 
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -124,8 +124,8 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // This is refreshed only when the five-frame loop wraps, so the
-                                // pop appears at the unbobbed base position.
+                                // This is refreshed when the five-frame loop wraps and on
+                                // collection, so the pop appears at the unbobbed base position.
                                 popPosition = basePosition;
                             }
                         }
@@ -143,6 +143,8 @@ namespace Flash_Cards
                     timeSinceLastFramePop -= millisecondsPerFramePop;
 
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -154,6 +156,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
            
         }

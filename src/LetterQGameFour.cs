@@ -146,8 +146,8 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // popPosition is refreshed only when the sheet wraps back to the
-                                // first frame. It uses basePosition, so the pop appears at the
+                                // popPosition is refreshed when the sheet wraps back to the first
+                                // frame, and on collection. It uses basePosition, so the pop appears at the
                                 // unbounced spot.
                                 popPosition = basePosition;
                             }
@@ -164,6 +164,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -182,6 +184,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

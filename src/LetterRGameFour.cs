@@ -112,7 +112,7 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // popPosition is refreshed only when the idle cycle wraps. It
+                                // popPosition is refreshed when the idle cycle wraps. It
                                 // takes basePosition, so the pop is drawn without the bounce
                                 // offset.
                                 popPosition = basePosition;
@@ -123,13 +123,15 @@ namespace Flash_Cards
             }
             else
             {
-                // currentFramePop.X is never wrapped or clamped. The 13 pop frames take just over
+                // currentFramePop.X stops at the last frame. The 13 pop frames take just over
                 // 13 × 25 = 325 ms.
                 timeSinceLastFramePop += gameTime.ElapsedGameTime.Milliseconds;
                 if (timeSinceLastFramePop > millisecondsPerFramePop)
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -142,6 +144,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -164,6 +164,8 @@ namespace Flash_Cards
 
                     // 13 frames at 25 ms last about 325 ms.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
 
                 }
                     
@@ -179,6 +181,7 @@ namespace Flash_Cards
                 collectedSound.Play();
 
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -127,9 +127,9 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // popPosition is only refreshed when the five-frame loop wraps,
-                                // about every 500 ms, so the pop uses the base position, not the
-                                // bobbed one.
+                                // popPosition is refreshed when the five-frame loop wraps, about
+                                // every 500 ms, and on collection, so the pop uses the base
+                                // position, not the bobbed one.
                                 popPosition = basePosition;
                             }
                         }
@@ -147,6 +147,8 @@ namespace Flash_Cards
                     timeSinceLastFramePop -= millisecondsPerFramePop;
 
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -158,6 +160,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
            
         }

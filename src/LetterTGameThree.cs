@@ -156,6 +156,8 @@ namespace Flash_Cards
 
                     //Progresses animation
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
 
@@ -173,6 +175,7 @@ namespace Flash_Cards
                 // Once this is set, Update and Draw switch to the pop animation and the body stops
                 // bouncing.
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -128,8 +128,8 @@ namespace Flash_Cards
                                 currentFrame.Y = 0;
 
                                 // With a one-row sheet, this runs each time the idle loop wraps.
-                                // The pop is therefore drawn at the unbounced base position
-                                // captured at the most recent wrap.
+                                // OnCollected captures it too, so the pop is drawn at the
+                                // unbounced base position.
                                 popPosition = basePosition;
                                 
                             }
@@ -147,6 +147,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -158,6 +160,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

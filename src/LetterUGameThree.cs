@@ -163,6 +163,8 @@ namespace Flash_Cards
 
                     // 13 frames at 25 ms each give about 325 ms of pop.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
 
                 }
                     
@@ -178,6 +180,7 @@ namespace Flash_Cards
                 collectedSound.Play();
 
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

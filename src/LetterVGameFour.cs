@@ -118,7 +118,7 @@ namespace Flash_Cards
                             if (currentFrame.Y >= this.sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // popPosition is only set here, each time the 5-frame loop wraps.
+                                // popPosition is set here, each time the 5-frame loop wraps.
                                 // It takes the base position, without the current bounce.
                                 this.popPosition = this.basePosition;
                             }
@@ -134,9 +134,11 @@ namespace Flash_Cards
                 if (this.timeSinceLastFramePop > millisecondsPerFramePop)
                 {
                     this.timeSinceLastFramePop -= millisecondsPerFramePop;
-                    // Only X advances, one frame per 25 ms or more. Nothing here wraps or resets
-                    // it.
+                    // Only X advances, one frame per 25 ms or more, and it stops at the last
+                    // frame.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
 
                 }
             }
@@ -149,6 +151,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 this.wasCollected = true;
+                this.popPosition = this.basePosition;
             }
         }
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)

@@ -129,8 +129,8 @@ namespace Flash_Cards
                             {
                                 currentFrame.Y = 0;
 
-                                // This copies basePosition without the bounce offset. It happens
-                                // only when a full loop wraps while the player is alive.
+                                // This copies basePosition without the bounce offset, when a full
+                                // loop wraps while the player is alive, and on collection.
                                 popPosition = basePosition; // so the 'popping' isn't in the same spot when the pic texture stops
                             }
                         }
@@ -148,6 +148,8 @@ namespace Flash_Cards
                     timeSinceLastFramePop -= millisecondsPerFramePop;
 
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -160,6 +162,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

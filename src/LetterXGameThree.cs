@@ -166,6 +166,8 @@ namespace Flash_Cards
 
                     // At 25 ms per frame, the 13-frame pop spans about 325 ms.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
 
                 }
                     
@@ -181,6 +183,7 @@ namespace Flash_Cards
                 collectedSound.Play();
 
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

@@ -103,8 +103,8 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // popPosition is only refreshed when the shape loop wraps, once
-                                // every 5 frames. The pop is drawn at the base position and
+                                // popPosition is refreshed when the shape loop wraps, once every
+                                // 5 frames, and on collection. The pop is drawn at the base position and
                                 // ignores the bob.
                                 popPosition = basePosition;
                             }
@@ -120,6 +120,8 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop;
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -132,6 +134,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 

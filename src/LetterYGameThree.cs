@@ -177,8 +177,8 @@ namespace Flash_Cards
 							if (currentFrame.Y >= sheetSize.Y)
 							{
 								currentFrame.Y = 0;
-								// popPosition is set only when the 5-frame loop wraps, so it stays
-								// zero until one full loop has run with the player alive.
+								// popPosition is set when the 5-frame loop wraps and on
+								// collection.
 								popPosition = basePosition;
 							}
 						}
@@ -197,6 +197,8 @@ namespace Flash_Cards
 
 					// Animation doesn't repeat for popped bubbles
 					++currentFramePop.X;
+					if (currentFramePop.X >= SheetSizePop.X)
+						currentFramePop.X = SheetSizePop.X - 1;
 				}
 			}
 		}
@@ -211,6 +213,7 @@ namespace Flash_Cards
 			{
 				collectedSound.Play();
 				wasCollected = true;
+				popPosition = basePosition;
 			}
 		}
 

@@ -117,10 +117,9 @@ namespace Flash_Cards
                             if (currentFrame.Y >= sheetSize.Y)
                             {
                                 currentFrame.Y = 0;
-                                // popPosition is only set when the frame cycle wraps, which is
-                                // every 500 ms or so. A bubble collected before its first wrap
-                                // pops at (0, 0), and later pops happen at the base position with
-                                // no bob.
+                                // popPosition is set when the frame cycle wraps, which is every
+                                // 500 ms or so, and on collection. Pops happen at the base
+                                // position with no bob.
                                 popPosition = basePosition;
                             }
                         }
@@ -135,9 +134,11 @@ namespace Flash_Cards
                 {
                     timeSinceLastFramePop -= millisecondsPerFramePop; //bring down to zero
 
-                    // The pop frame goes up by one every 25 ms with no upper limit, so after 13
-                    // frames, about 325 ms, the source rectangle falls outside the sheet.
+                    // The pop frame goes up by one every 25 ms and stops at the last of the 13
+                    // frames, about 325 ms in.
                     ++currentFramePop.X;
+                    if (currentFramePop.X >= SheetSizePop.X)
+                        currentFramePop.X = SheetSizePop.X - 1;
                 }
             }
         }
@@ -150,6 +151,7 @@ namespace Flash_Cards
                 collectedSound.Play();
 
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)

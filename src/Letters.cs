@@ -135,9 +135,8 @@ namespace Flash_Cards
                             if (this.currentFrame.Y >= this.sheetSize.Y)
                             {
                                 this.currentFrame.Y = 0;
-                                // popPosition is only set here, at the end of a full cycle. Until
-                                // the first cycle completes it is zero, and it uses basePosition
-                                // without the bob.
+                                // popPosition is set here, at the end of a full cycle, and on
+                                // collection. It uses basePosition without the bob.
                                 popPosition = basePosition;
                             }
                         }
@@ -152,9 +151,10 @@ namespace Flash_Cards
                 if (this.timeSinceLastFramePop > this.millisecondsPerFramePop)
                 {
                     this.timeSinceLastFramePop -= this.millisecondsPerFramePop;
-                    // The burst frame index is never capped or reset. After the 13th frame the
-                    // source rectangle moves past the sheet.
+                    // The burst frame index stops at the 13th frame, the last on the sheet.
                     this.currentFramePop.X += 1;
+                    if (this.currentFramePop.X >= this.SheetSizePop.X)
+                        this.currentFramePop.X = this.SheetSizePop.X - 1;
                 }
             }
         }
@@ -168,6 +168,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 
@@ -311,6 +312,8 @@ namespace Flash_Cards
                 {
                     this.timeSinceLastFramePop -= this.millisecondsPerFramePop;
                     this.currentFramePop.X += 1;
+                    if (this.currentFramePop.X >= this.SheetSizePop.X)
+                        this.currentFramePop.X = this.SheetSizePop.X - 1;
                 }
             }
         }
@@ -323,6 +326,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 
@@ -466,6 +470,8 @@ namespace Flash_Cards
                 {
                     this.timeSinceLastFramePop -= this.millisecondsPerFramePop;
                     this.currentFramePop.X += 1;
+                    if (this.currentFramePop.X >= this.SheetSizePop.X)
+                        this.currentFramePop.X = this.SheetSizePop.X - 1;
                 }
             }
         }
@@ -478,6 +484,7 @@ namespace Flash_Cards
             {
                 collectedSound.Play();
                 wasCollected = true;
+                popPosition = basePosition;
             }
         }
 
