@@ -92,7 +92,7 @@ namespace Flash_Cards
             Vector2 topLeft = new Vector2(viewport.Width, viewport.Height);
 
             //full spectrum of white, TransitionAlpha dictates fadeincoming and out
-            Color fullmenuColor = new Color(255, 255, 255, (int)TransitionAlpha);
+            Color fullmenuColor = Color.White * (TransitionAlpha / 255f);
 
             // Half the texture size, by integer division, so the pop-up is drawn centred on the
             // screen centre. A 301-wide texture gives 150.
@@ -101,7 +101,7 @@ namespace Flash_Cards
 
             //SPRITE DRAWING
             spriteBatch.Begin();
-            spriteBatch.Draw(overlayPopup, overallcenter, null, Color.White, overlayAngle, overlayCenter, 1.0f, SpriteEffects.None, 0);
+            spriteBatch.Draw(overlayPopup, overallcenter, null, fullmenuColor, overlayAngle, overlayCenter, 1.0f, SpriteEffects.None, 0);
             spriteBatch.End();
         }
     }

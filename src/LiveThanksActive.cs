@@ -127,13 +127,12 @@ namespace Flash_Cards
             overlayCenter = new Vector2(overlayPopup.Width / 2, overlayPopup.Height / 2);
 
             overlayAngle = 0;
-            // tintColor is built from the transition alpha, but the draw below uses plain white,
-            // so the overlay does not fade.
-            Color tintColor = new Color(255,255,255, (int)TransitionAlpha);
+            // tintColor is built from the transition alpha, so the overlay fades in and out.
+            Color tintColor = Color.White * (TransitionAlpha / 255f);
 
             spriteBatch.Begin();
 
-            spriteBatch.Draw(overlayPopup, viewportCenter, null, Color.White, overlayAngle, overlayCenter, 1f, SpriteEffects.None, 0);
+            spriteBatch.Draw(overlayPopup, viewportCenter, null, tintColor, overlayAngle, overlayCenter, 1f, SpriteEffects.None, 0);
             spriteBatch.End();
         }
 

@@ -105,10 +105,10 @@ namespace Flash_Cards
             // viewport centre.
             overlayCenter = new Vector2(overlayPopup.Width / 2, overlayPopup.Height / 2);
             overlayAngle = 0.0f;
-            Color popupColor = new Color(255, 255, 255, (int)TransitionAlpha);
+            Color popupColor = Color.White * (TransitionAlpha / 255f);
 
             spriteBatch.Begin();
-            spriteBatch.Draw(overlayPopup, popupLocation, null, Color.White, overlayAngle, overlayCenter, 1.0f, SpriteEffects.None, 0);
+            spriteBatch.Draw(overlayPopup, popupLocation, null, popupColor, overlayAngle, overlayCenter, 1.0f, SpriteEffects.None, 0);
             spriteBatch.End();
         }
 

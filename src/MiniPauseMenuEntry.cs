@@ -164,7 +164,7 @@ namespace Flash_Cards
         {
             // This is the unscaled line spacing, so the pulsing scale does not change the reported
             // height.
-            return screen.ScreenManager.ScreenFont.LineSpacing;
+            return screen.ScreenManager.PauseScreenFont.LineSpacing;
         }
 
         #endregion

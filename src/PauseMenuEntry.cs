@@ -163,7 +163,7 @@ namespace Flash_Cards
         public virtual int GetHeight(MenuPauseScreen screen)
         {
             // This uses the unscaled line spacing, so pulsing does not shift neighbouring entries.
-            return screen.ScreenManager.ScreenFont.LineSpacing;
+            return screen.ScreenManager.PauseScreenFont.LineSpacing;
         }
 
         #endregion
