@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Flash_Cards
 {
@@ -62,7 +61,7 @@ namespace Flash_Cards
 
 
         /// <summary>
-        /// Constructors a new animation.
+        /// Constructs a new animation.
         /// </summary>
         public Animation(Texture2D texture, float frameTime, bool isLooping)
         {
