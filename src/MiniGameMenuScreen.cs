@@ -30,11 +30,11 @@ namespace Flash_Cards
         MiniGameMenuEntry demoCardThree;
         protected IList<MiniGameMenuEntry> MiniGameMenuEntries
         {
-            get { return mgmenuEntries; }
+            get { return miniGameMenuEntries; }
         }
 
         Cue musicCue;
-        List<MiniGameMenuEntry> mgmenuEntries = new List<MiniGameMenuEntry>();
+        List<MiniGameMenuEntry> miniGameMenuEntries = new List<MiniGameMenuEntry>();
 
         /// <summary>
         /// Kept within 0..Count-1 by wrapping at both ends.
@@ -95,7 +95,7 @@ namespace Flash_Cards
                 soundCue--;
 
                 if (selectedEntry < 0)
-                    selectedEntry = mgmenuEntries.Count - 1;
+                    selectedEntry = miniGameMenuEntries.Count - 1;
 
 
                 // Wraps -1 round to 6 so soundCue stays in 0..6. Pressing up from 0 gives 6.
@@ -153,7 +153,7 @@ namespace Flash_Cards
                 selectedEntry++;
                 soundCue++;
 
-                if (selectedEntry >= mgmenuEntries.Count)
+                if (selectedEntry >= miniGameMenuEntries.Count)
                     selectedEntry = 0;
 
                 // Wraps 7 round to 0, mirroring the up branch.
@@ -224,7 +224,7 @@ namespace Flash_Cards
         {
 
             // Reads the screen's selectedEntry; the entryIndex argument is not used.
-            mgmenuEntries[selectedEntry].OnSelectEntry(playerIndex);
+            miniGameMenuEntries[selectedEntry].OnSelectEntry(playerIndex);
         }
 
 
@@ -232,7 +232,7 @@ namespace Flash_Cards
         {
 
             // As above, this acts on selectedEntry rather than entryIndex.
-            mgmenuEntries[selectedEntry].OnSelectEntry(playerIndex);
+            miniGameMenuEntries[selectedEntry].OnSelectEntry(playerIndex);
         }
 
 
@@ -246,12 +246,12 @@ namespace Flash_Cards
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 
             // Update each nested MenuEntry object.
-            for (int i = 0; i < mgmenuEntries.Count; i++)
+            for (int i = 0; i < miniGameMenuEntries.Count; i++)
             {
                 // Only the active screen shows a highlighted entry.
                 bool isSelected = IsActive && (i == selectedEntry);
 
-                mgmenuEntries[i].Update(this, isSelected, gameTime);
+                miniGameMenuEntries[i].Update(this, isSelected, gameTime);
             }
 
             // Music pauses while another screen has focus or covers this one, and resumes from the
@@ -336,9 +336,9 @@ namespace Flash_Cards
                 position.X -= transitionOffset * 512;
 
             // Draw each menu entry in turn.
-            for (int i = 0; i < mgmenuEntries.Count; i++)
+            for (int i = 0; i < miniGameMenuEntries.Count; i++)
             {
-                MiniGameMenuEntry mgmenuEntry = mgmenuEntries[i];
+                MiniGameMenuEntry miniGameMenuEntry = miniGameMenuEntries[i];
 
                 bool isSelected = IsActive && (i == selectedEntry);
 
@@ -348,7 +348,7 @@ namespace Flash_Cards
                 if (!(this.selectedEntry < 0 || this.selectedEntry > 0))
                 {
                     spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-                    mgmenuEntry.Draw(this, position, isSelected, gameTime);
+                    miniGameMenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(demoCard.card, demoCard.cardEvenPosition, Color.White);
                     spriteBatch.End();
                 }
@@ -357,7 +357,7 @@ namespace Flash_Cards
                 if (!(this.selectedEntry < 1 || this.selectedEntry > 1))
                 {
                     spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-                    mgmenuEntry.Draw(this, position, isSelected, gameTime);
+                    miniGameMenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(demoCardTwo.card, demoCardTwo.cardEvenPosition, Color.White);
                     spriteBatch.End();
                 }
@@ -366,7 +366,7 @@ namespace Flash_Cards
                 if (!(this.selectedEntry < 2 || this.selectedEntry > 2))
                 {
                     spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-                    mgmenuEntry.Draw(this, position, isSelected, gameTime);
+                    miniGameMenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(demoCardThree.card, demoCardThree.cardEvenPosition, Color.White);
                     spriteBatch.End();
                 }
@@ -374,7 +374,7 @@ namespace Flash_Cards
                 if (!(this.selectedEntry < 3 || this.selectedEntry > 3))
                 {
                     spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-                    mgmenuEntry.Draw(this, position, isSelected, gameTime);
+                    miniGameMenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.Draw(demoCardThree.card, demoCardThree.cardEvenPosition, Color.White);
                     spriteBatch.End();
                 }
@@ -382,14 +382,14 @@ namespace Flash_Cards
                 if (!(this.selectedEntry < 4 || this.selectedEntry > 4))
                 {
                     spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-                    mgmenuEntry.Draw(this, position, isSelected, gameTime);
+                    miniGameMenuEntry.Draw(this, position, isSelected, gameTime);
                     spriteBatch.End();
                 }
 
                 if (!(this.selectedEntry < 5 || this.selectedEntry > 5))
                 {
                     spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-                    mgmenuEntry.Draw(this, position, isSelected, gameTime);
+                    miniGameMenuEntry.Draw(this, position, isSelected, gameTime);
 
                     spriteBatch.End();
                 }
