@@ -306,7 +306,6 @@ namespace Flash_Cards
         {
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Vector2 screenSize = new Vector2(viewport.Width, viewport.Height);
-            Vector2 center = new Vector2(viewport.Width / 2, viewport.Height / 2);
             flashcardCenter = new Vector2(flashcardTexture.Width / 2, flashcardTexture.Height / 2);
 
             origin = new Vector2(flashcardTexture.Width / 2,flashcardTexture.Height / 2);

@@ -272,8 +272,6 @@ namespace Flash_Cards
         public override void Draw(GameTime gameTime)
         {
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
-            Vector2 viewportCenter = new Vector2(viewport.Width / 2, viewport.Height / 2);
 
             flashcardCenter = new Vector2(redColor.Width / 2, redColor.Height / 2);
 

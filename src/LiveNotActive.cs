@@ -89,8 +89,6 @@ namespace Flash_Cards
             //devide the x and y in half, set center of screen
             Vector2 overallcenter = new Vector2(viewport.Width / 2, viewport.Height / 2);
 
-            Vector2 topLeft = new Vector2(viewport.Width, viewport.Height);
-
             //full spectrum of white, TransitionAlpha dictates fadeincoming and out
             Color fullmenuColor = Color.White * (TransitionAlpha / 255f);
 

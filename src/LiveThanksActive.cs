@@ -121,7 +121,6 @@ namespace Flash_Cards
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Vector2 viewportCenter = new Vector2(viewport.Width / 2, viewport.Height / 2);
-            Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
             // The centre of the texture is the draw origin, so the overlay lands centred on the
             // viewport.
             overlayCenter = new Vector2(overlayPopup.Width / 2, overlayPopup.Height / 2);

@@ -98,7 +98,6 @@ namespace Flash_Cards
             ScreenManager.FadeBackBufferToBlack(TransitionAlpha * 2 / 3);
 
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
             Vector2 popupLocation = new Vector2(viewport.Width / 2, viewport.Height / 2);
 
             // Half the texture size is used as the origin, which centres the overlay on the

@@ -379,7 +379,6 @@ namespace Flash_Cards
 
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
-            Vector2 viewportCenter = new Vector2(viewport.Width / 2, viewport.Height / 2);
 
             // Recomputed every frame from the texture, so both values always sit at the blimp's
             // centre and the blimp is drawn centred on Position.

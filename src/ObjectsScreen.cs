@@ -255,8 +255,6 @@ namespace Flash_Cards
         public override void Draw(GameTime gameTime)
         {
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
-            Vector2 center = new Vector2(viewport.Width / 2, viewport.Height / 2);
             flashcardCenter = new Vector2(viewport.Width / 2, viewport.Height / 2);
 
             // Phase uses Position.X, which is the screen centre, so every card bobs together; 1.5
