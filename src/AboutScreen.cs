@@ -59,10 +59,10 @@ namespace Flash_Cards
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            float fade = TransitionAlpha / 255f;
 
             spriteBatch.Begin();
-            spriteBatch.Draw(pageTexture, new Rectangle(0, 0, viewport.Width, viewport.Height), Color.White * fade);
+            spriteBatch.Draw(pageTexture, new Rectangle(0, 0, viewport.Width, viewport.Height),
+                             Color.White * (TransitionAlpha / 255f));
             spriteBatch.End();
         }
 

@@ -308,23 +308,19 @@ namespace Flash_Cards
             {
                 abcCard.cardEvenPosition.Y += -0.5f;
                 abcCard.cardEvenPosition.X += -0.5f;
-                Vector2 position6 = new Vector2(600f, 100f);
-                abcCard.cardEvenPosition = Vector2.Lerp(abcCard.cardEvenPosition, position6, 0.05f);
+                abcCard.cardEvenPosition = Vector2.Lerp(abcCard.cardEvenPosition, new Vector2(600f, 100f), 0.05f);
 
                 numberCard.cardEvenPosition.Y += -0.5f;
                 numberCard.cardEvenPosition.X += -0.5f;
-                Vector2 position7 = new Vector2(600f, 100f);
-                numberCard.cardEvenPosition = Vector2.Lerp(numberCard.cardEvenPosition, position7, 0.05f);
+                numberCard.cardEvenPosition = Vector2.Lerp(numberCard.cardEvenPosition, new Vector2(600f, 100f), 0.05f);
 
                 colorCard.cardEvenPosition.Y += -0.5f;
                 colorCard.cardEvenPosition.X += -0.5f;
-                Vector2 position8 = new Vector2(600f, 100f);
-                colorCard.cardEvenPosition = Vector2.Lerp(colorCard.cardEvenPosition, position8, 0.05f);
+                colorCard.cardEvenPosition = Vector2.Lerp(colorCard.cardEvenPosition, new Vector2(600f, 100f), 0.05f);
 
                 objectsCard.cardEvenPosition.Y += -0.5f;
                 objectsCard.cardEvenPosition.X += -0.5f;
-                Vector2 position9 = new Vector2(600f, 100f);
-                objectsCard.cardEvenPosition = Vector2.Lerp(objectsCard.cardEvenPosition, position9, 0.05f);
+                objectsCard.cardEvenPosition = Vector2.Lerp(objectsCard.cardEvenPosition, new Vector2(600f, 100f), 0.05f);
             }
 
             // A lerp amount of 1 puts the previews straight at (1400, 100), so during transition
@@ -333,23 +329,19 @@ namespace Flash_Cards
             {
                 abcCard.cardEvenPosition.Y += -0.5f;
                 abcCard.cardEvenPosition.X += -0.5f;
-                Vector2 position3 = new Vector2(1400f, 100f);
-                abcCard.cardEvenPosition = Vector2.Lerp(abcCard.cardEvenPosition, position3, 1f);
+                abcCard.cardEvenPosition = Vector2.Lerp(abcCard.cardEvenPosition, new Vector2(1400f, 100f), 1f);
 
                 numberCard.cardEvenPosition.Y += -0.5f;
                 numberCard.cardEvenPosition.X += -0.5f;
-                Vector2 position4 = new Vector2(1400f, 100f);
-                numberCard.cardEvenPosition = Vector2.Lerp(numberCard.cardEvenPosition, position4, 1f);
+                numberCard.cardEvenPosition = Vector2.Lerp(numberCard.cardEvenPosition, new Vector2(1400f, 100f), 1f);
 
                 colorCard.cardEvenPosition.Y += -0.5f;
                 colorCard.cardEvenPosition.X += -0.5f;
-                Vector2 position5 = new Vector2(1400f, 100f);
-                colorCard.cardEvenPosition = Vector2.Lerp(colorCard.cardEvenPosition, position5, 1f);
+                colorCard.cardEvenPosition = Vector2.Lerp(colorCard.cardEvenPosition, new Vector2(1400f, 100f), 1f);
 
                 objectsCard.cardEvenPosition.Y += -0.5f;
                 objectsCard.cardEvenPosition.X += -0.5f;
-                Vector2 position6 = new Vector2(1400f, 100f);
-                objectsCard.cardEvenPosition = Vector2.Lerp(objectsCard.cardEvenPosition, position6, 1f);
+                objectsCard.cardEvenPosition = Vector2.Lerp(objectsCard.cardEvenPosition, new Vector2(1400f, 100f), 1f);
 
 
             }
