@@ -322,7 +322,7 @@ namespace Flash_Cards
 
             Rectangle fullscreen = new Rectangle(0, 0,viewport.Width, viewport.Height);
 
-            // The background is tinted with fade, so it darkens from black to full brightness
+            // The background is tinted with fade, so it brightens from black to full brightness
             // while the screen transitions on.
             byte fade = TransitionAlpha;
             

@@ -126,7 +126,7 @@ namespace Flash_Cards
             
             gameFont = content.Load<SpriteFont>("Images//numberfont");
            
-            //Coins
+            //Blimp
             blimpTexture = content.Load<Texture2D>("Images//blimpTexture");
             //Background
             backgroundTexture = content.Load<Texture2D>("Images//GameBackground");
@@ -165,7 +165,7 @@ namespace Flash_Cards
             if (IsActive)
             {
                 // The cue is started and paused at once. Update resumes it on the first active
-                // frame, so the music begins with the cards rather than during the transition.
+                // frame.
                 cueMusic = AudioManager.GetCue("Gameplay_Music_Numbers");
                 cueMusic.Play();
 
