@@ -47,7 +47,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // The circle follows the bounce because it is built from Position.
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, Tile.Width / 3.0f); }
         }
 
         private Point frameSize = new Point(35,35);

@@ -50,8 +50,8 @@ namespace Flash_Cards
         }
         public Circle BoundingCircle
         {
-            // The radius is 64 / 3, about 21.3 pixels, and the circle moves with the bounce.
-            get { return new Circle(Position, 64 / 3.0f); }
+            // The radius is a third of a tile, and the circle moves with the bounce.
+            get { return new Circle(Position, Tile.Width / 3.0f); }
         }
 
         public LetterM(Level level, Vector2 position)

@@ -54,7 +54,7 @@ namespace Flash_Cards
         {
             get
             {
-                return new Circle(Position, 21.333334f);
+                return new Circle(Position, Tile.Width / 3.0f);
             }
         }
 

@@ -44,9 +44,9 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            // The collision radius is 64 / 3, about 21.3 pixels, around the bobbing Position
+            // The collision radius is a third of a tile, around the bobbing Position
             // rather than the base.
-            get { return new Circle(Position, 64 / 3.0f); }
+            get { return new Circle(Position, Tile.Width / 3.0f); }
         }
 
         /// <summary>

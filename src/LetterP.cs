@@ -44,9 +44,9 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            // The radius is a third of 64, about 21.3 pixels, and it follows the bouncing
+            // The radius is a third of a tile, and it follows the bouncing
             // Position.
-            get { return new Circle(Position, 64 / 3.0f); }
+            get { return new Circle(Position, Tile.Width / 3.0f); }
         }
 
         /// <summary>

@@ -39,9 +39,9 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            // The radius is fixed rather than taken from the 35-pixel frame size, so changing the
+            // The radius is a third of a tile, not the 35-pixel frame size, so changing the
             // sprite does not change the hit area.
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, Tile.Width / 3.0f); }
         }
 
         public readonly Color Color = Color.Yellow;

@@ -37,7 +37,7 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, Tile.Width / 3.0f); }
         }
 
         //color of the protagonist for the mechanics

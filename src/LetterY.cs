@@ -48,7 +48,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // Collision uses the bounced Position, so the hit area moves with the bubble.
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, Tile.Width / 3.0f); }
         }
 
         private Point frameSize = new Point(35,35);
