@@ -8,8 +8,7 @@ using Microsoft.Xna.Framework.Input;
 namespace Flash_Cards
 {
     /// <summary>
-    /// A floating bubble that shows the letter Q and plays its spoken sound when collected. It is
-    /// tied to Level and Player rather than the GameTwo types.
+    /// A floating bubble that shows the letter Q and plays its spoken sound when collected.
     /// </summary>
     class LetterQ
     {
