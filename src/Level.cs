@@ -570,7 +570,7 @@ namespace Flash_Cards
         }
         public virtual void Update(GameTime gameTime)
         {
-            int points;
+            int seconds;
 
             // Once the player is dead or time is up, only physics run. Letters, monsters, the exit
             // check and the countdown all stop, and only the player's own fall goes on.
@@ -583,12 +583,12 @@ namespace Flash_Cards
                 // After the exit, the remaining time drains at 200 seconds per real second instead
                 // of ticking normally. For example, a 1/60 s frame gives Round(3.33) = 3 seconds
                 // taken off.
-                points = (int)Math.Round(gameTime.ElapsedGameTime.TotalSeconds * 200);
+                seconds = (int)Math.Round(gameTime.ElapsedGameTime.TotalSeconds * 200);
 
                 // Caps the drain at the remaining time rounded up. With 2.4 s left the cap is 3,
                 // and the small step below zero is cleared by the clamp after this block.
-                points = Math.Min(points, (int)Math.Ceiling(TimeRemaining.TotalSeconds));
-                timeRemaining -= TimeSpan.FromSeconds(points);
+                seconds = Math.Min(seconds, (int)Math.Ceiling(TimeRemaining.TotalSeconds));
+                timeRemaining -= TimeSpan.FromSeconds(seconds);
             }
             else
             {
