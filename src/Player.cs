@@ -108,8 +108,8 @@ namespace Flash_Cards
             {
                 velocity *= AirDragFactor;
             }
-            // Clamp the speed so DarkBoy's key press doesn't make
-            // him go faster than that.
+            // Clamp the speed so a full press doesn't make
+            // the submarine go faster than that.
             velocity.X = MathHelper.Clamp(velocity.X, -MaxMoveSpeed, MaxMoveSpeed);
             velocity.Y = MathHelper.Clamp(velocity.Y, -MaxMoveSpeed, MaxMoveSpeed);
 
@@ -188,7 +188,7 @@ namespace Flash_Cards
                                 // Only go up on platforms if on ground.
                                 if (collision == TileCollision.Impassable || IsOnGround)
                                 {
-                                    // Move DarkBoy out of the platform.
+                                    // Move the submarine out of the block.
                                     Position = new Vector2(Position.X, Position.Y + depth.Y);
 
                                     // Perform further collisions with the new bounds.
@@ -197,7 +197,7 @@ namespace Flash_Cards
                             }
                             else if (collision == TileCollision.Impassable)
                             {
-                                // Move DarkBoy out of the platform..
+                                // Move the submarine out of the block.
                                 Position = new Vector2(Position.X + depth.X, Position.Y);
 
                                 // Perform further collisions with the new bounds.
