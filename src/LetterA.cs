@@ -11,8 +11,8 @@ using Microsoft.Xna.Framework.Input;
 namespace Flash_Cards
 {
     /// <summary>
-    /// Bubble that floats in place, plays its frame animation and shows the letter "A"; touching it
-    /// only plays a sound, it never pops.
+    /// Bubble that floats in place, plays its frame animation and shows the letter "A"; when it
+    /// is taken in turn it says its letter and the level removes it.
     /// </summary>
     class LetterA
     {
@@ -109,8 +109,7 @@ namespace Flash_Cards
 
         public void OnCollected(Player collectedBy)
         {
-            // Can be called on every touch; there is no collected flag, so the sound replays each
-            // time.
+            // The level calls this once, when the letter is taken in turn, and then removes it.
             collectedSound.Play();
         }
 

@@ -115,8 +115,7 @@ namespace Flash_Cards
 
         public void OnCollected(Player collectedBy)
         {
-            // No collected state is kept, so every touch replays the sound and the bubble stays on
-            // screen.
+            // The level calls this once, when the letter is taken in turn, and then removes it.
             collectedSound.Play();
         }
 

@@ -7,8 +7,8 @@ using System;
 namespace Flash_Cards
 {
     /// <summary>
-    /// A bubble for the earlier stage that shows its letter on top. Every touch plays the sound
-    /// again, and nothing here records collection.
+    /// Bubble that floats in place, plays its frame animation and shows the letter "G"; when it
+    /// is taken in turn it says its letter and the level removes it.
     /// </summary>
     class LetterG
     {

@@ -140,7 +140,7 @@ namespace Flash_Cards
         /// </summary>
         public void OnCollected(Player collectedBy)
         {
-            // Plays on every call, so repeated collisions repeat the sound.
+            // The level calls this once, when the letter is taken in turn, and then removes it.
             collectedSound.Play();
         }
 

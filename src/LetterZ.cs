@@ -109,8 +109,7 @@ namespace Flash_Cards
 
         public void OnCollected(Player collectedBy)
         {
-            // Can be called on every touch; there is no collected flag, so the sound replays each
-            // time.
+            // The level calls this once, when the letter is taken in turn, and then removes it.
             collectedSound.Play();
         }
 
