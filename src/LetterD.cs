@@ -75,7 +75,7 @@ namespace Flash_Cards
         /// Constructs a D.
         /// </summary>
         /// <param name="level">The level the D is in.</param>
-        /// <param name="position">The tile coordinates of the D.</param>
+        /// <param name="position">The centre of its tile, in world pixels.</param>
         public LetterD(Level level, Vector2 position)
         {
             this.level = level;

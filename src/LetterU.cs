@@ -75,7 +75,7 @@ namespace Flash_Cards
         /// Constructs a U.
         /// </summary>
         /// <param name="level">The level the U is in.</param>
-        /// <param name="position">The tile coordinates of the U.</param>
+        /// <param name="position">The centre of its tile, in world pixels.</param>
         public LetterU(Level level, Vector2 position)
         {
             this.level = level;
