@@ -573,7 +573,7 @@ namespace Flash_Cards
             int seconds;
 
             // Once the player is dead or time is up, only physics run. Letters, monsters, the exit
-            // check and the countdown all stop, and only the player's own fall goes on.
+            // check and the countdown all stop, and only the player's own drift goes on.
             if (!Player.IsAlive || TimeRemaining == TimeSpan.Zero)
             {
                 Player.ApplyPhysics(gameTime);

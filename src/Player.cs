@@ -253,7 +253,7 @@ namespace Flash_Cards
         /// </summary>
         /// <param name="killedBy">
         /// The enemy who killed the player. This parameter is null if the player was
-        /// not killed by an enemy (fell into a hole).
+        /// not killed by an enemy (left the map through the bottom).
         /// </param>
         public void OnKilled(Enemy killedBy)
         {
