@@ -147,9 +147,9 @@ namespace Flash_Cards
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
             //draw "2" over sprite
-            Vector2 textPosition = letterFont.MeasureString("2");
+            Vector2 textSize = letterFont.MeasureString("2");
             // Centres the "2" on Position, matching the bubble's centred origin.
-            Vector2 textOrigin = textPosition / 2;
+            Vector2 textOrigin = textSize / 2;
 
             //animations based on cropping related to origin, draw to position: magic inputs, color white not to interfere with image colors
             spriteBatch.Draw(bubbleAnimation, Position, new Rectangle(currentFrame.X * frameSize.X, currentFrame.Y * frameSize.Y, frameSize.X, frameSize.Y), Color.White, 0.0f, origin, 1.0f, SpriteEffects.None, 0);

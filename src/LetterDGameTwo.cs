@@ -114,14 +114,14 @@ namespace Flash_Cards
         {
 
             // The text is centred on Position, the same point the bubble frame uses as its centre.
-            Vector2 textSize4 = letterFont.MeasureString("4");
-            Vector2 textLocation4 = (textSize4) / 2;
+            Vector2 textSize = letterFont.MeasureString("4");
+            Vector2 textOrigin = (textSize) / 2;
 
             spriteBatch.Draw(bubbleAnimation, Position, new Rectangle((int)currentFrame.X * frameSize.X,
                 (int)currentFrame.Y * frameSize.Y,
                 frameSize.X,
                 frameSize.Y), Color.White, 0.0f, origin, 1.0f, SpriteEffects.None, 0.0f);
-            spriteBatch.DrawString(letterFont, "4", Position, Color.Black, 0.0f, textLocation4, 1.0f, SpriteEffects.None, 0.0f);
+            spriteBatch.DrawString(letterFont, "4", Position, Color.Black, 0.0f, textOrigin, 1.0f, SpriteEffects.None, 0.0f);
 
         }
         

@@ -155,10 +155,10 @@ namespace Flash_Cards
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
             //draw "5" over sprite
-            Vector2 textPosition = letterFont.MeasureString("5");
+            Vector2 textSize = letterFont.MeasureString("5");
             // Half the measured size of "5" centres the digit on Position, the same point the
             // bubble frame is centred on.
-            Vector2 textOrigin = textPosition / 2;
+            Vector2 textOrigin = textSize / 2;
 
             //animations based on cropping related to origin, draw to position: magic inputs, color white not to interfere with image colors
             spriteBatch.Draw(bubbleAnimation, Position, new Rectangle(currentFrame.X * frameSize.X, currentFrame.Y * frameSize.Y, frameSize.X, frameSize.Y), Color.White, 0.0f, origin, 1.0f, SpriteEffects.None, 0);

@@ -114,14 +114,14 @@ namespace Flash_Cards
         {
 
             // The text is centred on Position, the same point the bubble frame uses as its centre.
-            Vector2 textSize1 = letterFont.MeasureString("7");
-            Vector2 textLocation1 = (textSize1) / 2;
+            Vector2 textSize = letterFont.MeasureString("7");
+            Vector2 textOrigin = (textSize) / 2;
 
             spriteBatch.Draw(bubbleAnimation, Position, new Rectangle((int)currentFrame.X * frameSize.X,
                 (int)currentFrame.Y * frameSize.Y,
                 frameSize.X,
                 frameSize.Y), Color.White, 0.0f, origin, 1.0f, SpriteEffects.None, 0.0f);
-            spriteBatch.DrawString(letterFont, "7", Position, Color.Black, 0.0f, textLocation1, 1.0f, SpriteEffects.None, 0.0f);
+            spriteBatch.DrawString(letterFont, "7", Position, Color.Black, 0.0f, textOrigin, 1.0f, SpriteEffects.None, 0.0f);
 
         }
 
