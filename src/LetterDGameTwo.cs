@@ -117,8 +117,8 @@ namespace Flash_Cards
             Vector2 textSize = letterFont.MeasureString("4");
             Vector2 textOrigin = (textSize) / 2;
 
-            spriteBatch.Draw(bubbleAnimation, Position, new Rectangle((int)currentFrame.X * frameSize.X,
-                (int)currentFrame.Y * frameSize.Y,
+            spriteBatch.Draw(bubbleAnimation, Position, new Rectangle(currentFrame.X * frameSize.X,
+                currentFrame.Y * frameSize.Y,
                 frameSize.X,
                 frameSize.Y), Color.White, 0.0f, origin, 1.0f, SpriteEffects.None, 0.0f);
             spriteBatch.DrawString(letterFont, "4", Position, Color.Black, 0.0f, textOrigin, 1.0f, SpriteEffects.None, 0.0f);
