@@ -43,7 +43,7 @@ namespace Flash_Cards
         /// Radius is 64 / 3, about 21.3 pixels, around the bobbing Position rather than the base
         /// position.
         /// </summary>
-        public Circle BoundingCircle { get { return new Circle(Position, 64 / 3.0f); } }
+        public Circle BoundingCircle { get { return new Circle(Position, TileGameTwo.Width / 3.0f); } }
 
         public GemGameTwo(LevelGameTwo level, Vector2 position)
         {

@@ -93,7 +93,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // Fixed radius, independent of the texture size.
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, TileGameTwo.Width / 3.0f); }
         }
 
         public readonly Color Color = Color.Yellow;

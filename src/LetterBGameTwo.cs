@@ -65,11 +65,11 @@ namespace Flash_Cards
             get { return basePosition + new Vector2(0.0f, bounce); }
         }
 
-        //22 is half of visible height of item, return circle at position, 21.3 is the radius plus 0.2 for rounding error
+        //radius is a third of a tile
         public Circle BoundingCircle
         {
             // Built from the bounced Position each time it is read, so hit tests track the bob.
-            get { return new Circle(Position, 21.333333333f); }
+            get { return new Circle(Position, TileGameTwo.Width / 3.0f); }
         }
 
         public LetterBGameTwo(LevelGameTwo level, Vector2 position)

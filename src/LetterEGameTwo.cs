@@ -65,11 +65,11 @@ namespace Flash_Cards
             get { return basePosition + new Vector2(0.0f, bounce); }
         }
 
-        //22 internal visible radius/2, return circle at position, 21.3 is the radius plus 0.2 for rounding error
+        //radius is a third of a tile
         public Circle BoundingCircle
         {
             // Rebuilt from the bounced Position on each read, so collisions follow the bob.
-            get { return new Circle(Position, 21.333333333f); }
+            get { return new Circle(Position, TileGameTwo.Width / 3.0f); }
         }
 
         public LetterEGameTwo(LevelGameTwo level, Vector2 position)

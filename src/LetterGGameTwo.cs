@@ -35,8 +35,8 @@ namespace Flash_Cards
         {
             get
             {
-                // The hit radius is 32 / 1.5, about 21.3 px, whatever the frame size.
-                return new Circle(Position, 32 / 1.5f);
+                // The hit radius is a third of a tile, whatever the frame size.
+                return new Circle(Position, TileGameTwo.Width / 3.0f);
             }
         }
         #region Animation Fields

@@ -55,7 +55,7 @@ namespace Flash_Cards
         /// </summary>
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, TileGameTwo.Width / 3.0f); }
         }
         #endregion
 

@@ -54,7 +54,7 @@ namespace Flash_Cards
         {
             get
             {
-                return new Circle(Position, Tile.Width / 3f);
+                return new Circle(Position, TileGameTwo.Width / 3.0f);
             }
         }
 

@@ -40,7 +40,7 @@ namespace Flash_Cards
 
         public Vector2 Position { get { return basePosition + new Vector2(0.0f, bounce); } }
 
-        public Circle BoundingCircle { get { return new Circle(Position, 64 / 3.0f); } }
+        public Circle BoundingCircle { get { return new Circle(Position, TileGameTwo.Width / 3.0f); } }
 
         public LetterNGameTwo(LevelGameTwo level, Vector2 position)
         {

@@ -54,7 +54,7 @@ namespace Flash_Cards
             get
             {
                 // Hit radius follows the bobbing Position, not the base position.
-                return new Circle(Position, 21.333334f);
+                return new Circle(Position, TileGameTwo.Width / 3.0f);
             }
         }
 

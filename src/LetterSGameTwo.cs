@@ -69,12 +69,12 @@ namespace Flash_Cards
         }
 
         /// <summary>
-        /// The radius is 32 * 2 / 3, about 21.3 pixels. It is centred on the bounced Position, so
+        /// The radius is a third of a tile. It is centred on the bounced Position, so
         /// the hit area moves with the bubble.
         /// </summary>
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, 32f*2.0f/3.0f); }
+            get { return new Circle(Position, TileGameTwo.Width / 3.0f); }
         }
 
         public readonly Color Color = Color.Yellow;
