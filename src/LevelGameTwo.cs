@@ -966,9 +966,7 @@ namespace Flash_Cards
                     GemGameTwo easteregg = eastereggs[i];
                     easteregg.Update(gameTime);
 
-                    Circle easteregcircle = easteregg.BoundingCircle;
-
-                    if (easteregcircle.Intersects(Player.BoundingRectangle))
+                    if (easteregg.BoundingCircle.Intersects(Player.BoundingRectangle))
                     {   
                         // The item is removed from the list before OnCollected runs. The local
                         // reference keeps it alive for that call.
@@ -1448,8 +1446,7 @@ namespace Flash_Cards
                     enemy.Update(gameTime);
     
                     // Touch the enemy
-                    Rectangle enemyRectangle = enemy.BoundingRectangle;
-                    if (enemyRectangle.Intersects(Player.BoundingRectangle))
+                    if (enemy.BoundingRectangle.Intersects(Player.BoundingRectangle))
                     {
                         // This latch starts the left motor once per contact rather than on every
                         // overlapping frame. boundCounter restarts only on a fresh contact.
