@@ -8,8 +8,7 @@ using Microsoft.Xna.Framework.Input;
 namespace Flash_Cards
 {
     /// <summary>
-    /// A floating bubble that shows the text "19" and plays its spoken sound when collected. Unlike
-    /// the GameFour letters, it keeps bouncing and drawing after it is collected.
+    /// A floating bubble that shows the text "19" and plays its spoken sound when collected.
     /// </summary>
     class LetterSGameTwo
     {

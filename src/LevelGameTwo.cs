@@ -428,7 +428,7 @@ namespace Flash_Cards
         /// method after performing their special logic.
         /// </summary>
         /// <param name="name">
-        /// Path to a tile texture relative to the Content/Tiles directory.
+        /// Path to a tile texture relative to the Content/Images/Tiles directory.
         /// </param>
         /// <param name="collision">
         /// The tile collision type for the new tile.
@@ -1889,8 +1889,8 @@ namespace Flash_Cards
         // Update the cameras position.
         #region GET THE CAMERA OFFSET
         float maxCameraPositionX = TileGameTwo.Width * Width - viewport.Width;
-        // The clamp keeps the view inside the level. For example, 100 tiles of 40 pixels on a
-        // 1280-pixel viewport gives a maximum of 2720. If the level is narrower than the screen,
+        // The clamp keeps the view inside the level. For example, 100 tiles of 64 pixels on a
+        // 1280-pixel viewport gives a maximum of 5120. If the level is narrower than the screen,
         // the result is 0.
         cameraPositionX = MathHelper.Clamp(cameraPositionX + cameraMovementX, 0.0f, maxCameraPositionX);
         

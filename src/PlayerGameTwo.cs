@@ -151,7 +151,7 @@ namespace Flash_Cards
             {
                 for (int x = leftTile; x <= rightTile; ++x)
                 {
-                    // If this spot is impassable, check for collision and bounce affect.
+                    // If this tile is not passable (a block or platform), play the crash sound and push the submarine out.
                     TileCollisionGameTwo collision = Level.GetCollision(x, y);
 
                     if (collision != TileCollisionGameTwo.Passable)
