@@ -154,7 +154,7 @@ namespace Flash_Cards
 				double time = gameTime.TotalGameTime.TotalSeconds;
 
 				// Bounce along a sine curve over time.
-				// Include the X coordinate so that neighboring gems bounce in sync
+				// Include the X coordinate so that neighboring gems bounce in a nice wave pattern.
 				double cycle = time * BounceRate + Position.X * BounceSync;
 				bounce = (float)Math.Sin(cycle) * BounceHeight * bubbleAnimation.Height;
 

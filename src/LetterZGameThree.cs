@@ -7,7 +7,7 @@ using Microsoft.Xna.Framework.Input;
 namespace Flash_Cards
 {
     /// <summary>
-    /// A valueable item the player can collect by yellow
+    /// A yellow bubble the player can collect.
     /// </summary>
     class LetterZGameThree
     {
@@ -106,7 +106,7 @@ namespace Flash_Cards
                     timeSinceLastFrame += gameTime.ElapsedGameTime.Milliseconds;
                     if (timeSinceLastFrame > millisecondsPerFrame)
                     {
-                        timeSinceLastFrame -= millisecondsPerFrame; //bring down to zero
+                        timeSinceLastFrame -= millisecondsPerFrame;
 
                         ++currentFrame.X;
                         if (currentFrame.X >= sheetSize.X)
@@ -132,7 +132,7 @@ namespace Flash_Cards
 
                 if (timeSinceLastFramePop > millisecondsPerFramePop)
                 {
-                    timeSinceLastFramePop -= millisecondsPerFramePop; //bring down to zero
+                    timeSinceLastFramePop -= millisecondsPerFramePop;
 
                     // The pop frame goes up by one every 25 ms and stops at the last of the 13
                     // frames, about 325 ms in.

@@ -145,8 +145,8 @@ namespace Flash_Cards
             }
             else
             {
-                // Only one burst frame is advanced per update. At 60 updates per second, the 25 ms
-                // step gives about one frame per update, so the 13 frames take about 0.2 s.
+                // Only one burst frame is advanced per update. At 60 updates per second a 25 ms
+                // step comes about two updates in three, so the 13 frames take about 325 ms.
                 this.timeSinceLastFramePop += gameTime.ElapsedGameTime.Milliseconds;
                 if (this.timeSinceLastFramePop > this.millisecondsPerFramePop)
                 {

@@ -348,7 +348,7 @@ namespace Flash_Cards
                     GamePad.SetVibration(ControllingPlayer.Value, 0f, 0f);
 
                 // The engine loop plays while |Y| > 0.5 or |X| > 0.25 and pauses otherwise;
-                // movement (0.3, 0.4) stays silent.
+                // movement (0.2, 0.4) stays silent.
                 if (Math.Abs(level.Player.movement.Y) - 0.5f > 0f || Math.Abs(level.Player.movement.X) - 0.25f > 0f)
                 {
                     if (ufoMove.IsPaused)

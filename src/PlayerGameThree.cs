@@ -349,15 +349,15 @@ namespace Flash_Cards
                     {
                         boundCounter = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
                         // The shot's hit box grows by one unit each frame, width two more than
-                        // height, from 0×2 up to 97×95. After that it restarts at zero and then
+                        // height, from 2×0 up to 97×95. After that it restarts at zero and then
                         // keeps growing while the button is held.
                         bulletBounds = new Rectangle(0, 0, boundCount + 2, boundCount);
                         boundCount++;
                         if (boundCount == 96) boundCount = 0;
                     }
 
-                    // On the first frame boundCount was 0 when the box was built, so the shot
-                    // animation and sound start one frame later.
+                    // boundCount is already 1 after the first box, so the shot animation and sound
+                    // start on the first frame; only the update that wraps it to 0 skips them.
                     if (boundCount != 0)
                     {
                         spriteBullet.PlayAnimation(bulletAnimation);
