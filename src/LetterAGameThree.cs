@@ -73,10 +73,6 @@ namespace Flash_Cards
         private Point currentFramePop = new Point(0, 0);
         private int millisecondsPerFramePop = 25;
         Point FrameSizePop = new Point(150, 150);
-        /// <summary>
-        /// This field is spelled differently from the other classes; LoadContent refers to it by
-        /// this name.
-        /// </summary>
         Point sheetSizePop = new Point(13, 1);
 
 
