@@ -54,7 +54,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // The fixed radius sets how close the player must be to collect it.
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, TileGameThree.Width / 3.0f); }
         }
 
         private Point frameSize = new Point(65,65);

@@ -52,7 +52,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // The radius is fixed and does not depend on the loaded texture.
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, TileGameThree.Width / 3.0f); }
         }
 
         private Point frameSize = new Point(65,65);

@@ -45,7 +45,7 @@ namespace Flash_Cards
         {
             // The radius is fixed and does not follow frameSize, so resizing the sprite does not
             // change the touch area.
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, TileGameThree.Width / 3.0f); }
         }
 
         //color of the letter/bubble

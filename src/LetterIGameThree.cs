@@ -59,7 +59,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // The radius is 64 / 3, about 21.3 pixels, and the circle moves with the bounce.
-            get { return new Circle(Position, 64 / 3.0f); }
+            get { return new Circle(Position, TileGameThree.Width / 3.0f); }
         }
         bool wasCollected = false;
 

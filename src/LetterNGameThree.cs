@@ -74,7 +74,7 @@ namespace Flash_Cards
             {
                 // The radius is a fixed number and does not scale with the texture, but the circle
                 // follows the bounced Position, so the hit area rises and falls with the sprite.
-                return new Circle(Position, 21.333334f);
+                return new Circle(Position, TileGameThree.Width / 3.0f);
             }
         }
 

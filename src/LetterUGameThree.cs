@@ -46,7 +46,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // The radius 64 / 3 is about 21.3 pixels around the bobbing centre.
-            get { return new Circle(Position, 64 / 3.0f); }
+            get { return new Circle(Position, TileGameThree.Width / 3.0f); }
         }
 
         private Vector2 basePosition;

@@ -44,7 +44,7 @@ namespace Flash_Cards
         {
             get
             {
-                return new Circle(Position, 32 / 1.5f);
+                return new Circle(Position, TileGameThree.Width / 3.0f);
             }
         }
         #region Animation Fields

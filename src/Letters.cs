@@ -101,7 +101,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // The pickup radius is a third of a tile width, not the sprite size.
-            get { return new Circle(Position, Tile.Width / 3.0f); }
+            get { return new Circle(Position, TileGameThree.Width / 3.0f); }
         }
 
         public void Update(GameTime gameTime)
@@ -273,7 +273,7 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, Tile.Width / 3.0f); }
+            get { return new Circle(Position, TileGameThree.Width / 3.0f); }
         }
 
         public void Update(GameTime gameTime)
@@ -431,7 +431,7 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, Tile.Width / 3.0f); }
+            get { return new Circle(Position, TileGameThree.Width / 3.0f); }
         }
 
         public void Update(GameTime gameTime)

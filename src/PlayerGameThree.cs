@@ -175,10 +175,10 @@ namespace Flash_Cards
             Rectangle bounds = BoundingRectangle;
             // Floor and Ceiling minus one give the tiles the box overlaps. A box from 40 to 104
             // with 64-wide tiles gives tiles 0 to 1.
-            int leftTile = (int)Math.Floor((float)bounds.Left / Tile.Width);
-            int rightTile = (int)Math.Ceiling(((float)bounds.Right / Tile.Width)) - 1;
-            int topTile = (int)Math.Floor((float)bounds.Top / Tile.Height);
-            int bottomTile = (int)Math.Ceiling(((float)bounds.Bottom / Tile.Height)) - 1;
+            int leftTile = (int)Math.Floor((float)bounds.Left / TileGameThree.Width);
+            int rightTile = (int)Math.Ceiling(((float)bounds.Right / TileGameThree.Width)) - 1;
+            int topTile = (int)Math.Floor((float)bounds.Top / TileGameThree.Height);
+            int bottomTile = (int)Math.Ceiling(((float)bounds.Bottom / TileGameThree.Height)) - 1;
 
             // Reset flag to search for ground collision.
             isOnGround = false;
