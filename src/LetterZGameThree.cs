@@ -160,16 +160,16 @@ namespace Flash_Cards
             {
                 // The sprite is tinted with popColor instead of being drawn in white, so it is
                 // shown in yellow.
-                spriteBatch.Draw(bubbleAnimation, Position, new Rectangle((int)currentFrame.X * frameSize.X,
-                        (int)currentFrame.Y * frameSize.Y,
+                spriteBatch.Draw(bubbleAnimation, Position, new Rectangle(currentFrame.X * frameSize.X,
+                        currentFrame.Y * frameSize.Y,
                         frameSize.X,
                         frameSize.Y), popColor, 0.0f, origin, 1.0f, SpriteEffects.None, 0.0f);
             }
             //rendering pop animation when letter is hit
             else
             {
-                spriteBatch.Draw(bubblePop, popPosition, new Rectangle((int)currentFramePop.X * FrameSizePop.X,
-                (int)currentFramePop.Y * FrameSizePop.Y,
+                spriteBatch.Draw(bubblePop, popPosition, new Rectangle(currentFramePop.X * FrameSizePop.X,
+                currentFramePop.Y * FrameSizePop.Y,
                 FrameSizePop.X,
                 FrameSizePop.Y), popColor, 0.0f, popOrigin, 1.0f, SpriteEffects.None, 0.0f);
             }

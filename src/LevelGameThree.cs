@@ -1547,7 +1547,7 @@ namespace Flash_Cards
 					// Every frame of contact nudges the player by (0..1 − 0.5) × 3 pixels on each
 					// axis, an offset within ±1.5. This is the shaking, and it runs on each frame
 					// of contact, unlike the penalty below.
-					this.Player.Position = new Vector2(((float)this.Player.Position.X + ((float)random.NextDouble() - 0.5f) * randomization), ((float)this.Player.Position.Y - ((float)random.NextDouble() - 0.5f) * randomization));
+					this.Player.Position = new Vector2((this.Player.Position.X + ((float)random.NextDouble() - 0.5f) * randomization), (this.Player.Position.Y - ((float)random.NextDouble() - 0.5f) * randomization));
 					// touchEnemy makes the penalty and sound fire once per contact rather than
 					// once per frame. It is re-armed only after boundCounter reaches 3 seconds.
 					if (touchEnemy == false)
