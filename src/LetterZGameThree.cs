@@ -98,8 +98,7 @@ namespace Flash_Cards
                 double seconds = gameTime.TotalGameTime.TotalSeconds;
                 float phase = Position.X * -0.75f;
                 float oscillation = (float)Math.Sin(seconds * 3.0f + phase);
-                float bounceHeight = oscillation * 0.18f;
-                bounce = bounceHeight * bubbleAnimation.Height;
+                bounce = oscillation * 0.18f * bubbleAnimation.Height;
               
                 if (level.Player.IsAlive)
                 {
