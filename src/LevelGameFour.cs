@@ -38,7 +38,7 @@ namespace Flash_Cards
         /// be hit. It is cleared only after the 330 ms collect animation has run out and a letter
         /// has been removed, so at most one letter is ever being collected at a time.
         /// </summary>
-        private bool goalCount = false;
+        private bool goalCollected = false;
         /// <summary>
         /// The place in its list of the letter being collected; only that letter is removed.
         /// </summary>
@@ -73,7 +73,7 @@ namespace Flash_Cards
         private LayerGameFour[] layers;
         private PlayerGameFour player;
         /// <summary>
-        /// Counts down the 330 ms collect animation. It is decremented only while goalCount is true
+        /// Counts down the 330 ms collect animation. It is decremented only while goalCollected is true
         /// and is clamped back to zero at the end of every Update, so it is negative only during
         /// the frame in which it runs out.
         /// </summary>
@@ -793,14 +793,14 @@ namespace Flash_Cards
                 else
                 {
                     timeRemaining -= gameTime.ElapsedGameTime;
-                    if (goalCount == true)
+                    if (goalCollected == true)
                     {
                         // The decrement happens before the letter updates so that, in the frame
                         // the 330 ms expires, the letter loops still see a negative timer and can
                         // remove the collected letter. The clamp at the end of Update then resets
                         // it.
                         allowGemCollectedAnimateTimer -= gameTime.ElapsedGameTime;
-                        // rightMotor mirrors goalCount every frame while playing, so it is true
+                        // rightMotor mirrors goalCollected every frame while playing, so it is true
                         // for exactly as long as a letter collection is pending.
                         rightMotor = true;
                     }
@@ -886,12 +886,12 @@ namespace Flash_Cards
                 // A hit needs three things: the letter's circle overlaps the bullet rectangle, the
                 // player is firing, and no other letter is pending. Touching a letter with the
                 // player's body does nothing.
-                if ((lettera.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((lettera.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterACollected(lettera, Player);
                     aCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     // Starts the 330 ms window. The letter stays in the list and keeps drawing
                     // until the window expires.
@@ -914,7 +914,7 @@ namespace Flash_Cards
                         // Clearing both flags together reopens the gate for every letter kind.
                         // Clearing only one would either block all hits or allow a second
                         // collection to start.
-                        goalCount = false;
+                        goalCollected = false;
                         aCollected = false;
                     }
                 }
@@ -929,12 +929,12 @@ namespace Flash_Cards
 
                 letterb.Update(gameTime);
 
-                if ((letterb.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterb.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterBCollected(letterb, Player);
                     bCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -946,7 +946,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterbs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         bCollected = false;
                     }
                 }
@@ -961,12 +961,12 @@ namespace Flash_Cards
 
                 letterc.Update(gameTime);
 
-                if ((letterc.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterc.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterCCollected(letterc, Player);
                     cCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -978,7 +978,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         lettercs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         cCollected = false;
                     }
                 }
@@ -993,12 +993,12 @@ namespace Flash_Cards
 
                 letterd.Update(gameTime);
 
-                if ((letterd.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterd.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterDCollected(letterd, Player);
                     dCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1010,7 +1010,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterds.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         dCollected = false;
                     }
                 }
@@ -1025,12 +1025,12 @@ namespace Flash_Cards
 
                 lettere.Update(gameTime);
 
-                if ((lettere.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((lettere.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterECollected(lettere, Player);
                     eCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1042,7 +1042,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letteres.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         eCollected = false;
                     }
                 }
@@ -1057,12 +1057,12 @@ namespace Flash_Cards
 
                 letterf.Update(gameTime);
 
-                if ((letterf.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterf.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterFCollected(letterf, Player);
                     fCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1074,7 +1074,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterfs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         fCollected = false;
                     }
                 }
@@ -1089,12 +1089,12 @@ namespace Flash_Cards
 
                 letterg.Update(gameTime);
 
-                if ((letterg.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterg.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterGCollected(letterg, Player);
                     gCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1106,7 +1106,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         lettergs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         gCollected = false;
                     }
                 }
@@ -1121,12 +1121,12 @@ namespace Flash_Cards
 
                 letterh.Update(gameTime);
 
-                if ((letterh.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterh.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterHCollected(letterh, Player);
                     hCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1138,7 +1138,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterhs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         hCollected = false;
                     }
                 }
@@ -1153,12 +1153,12 @@ namespace Flash_Cards
 
                 letteri.Update(gameTime);
 
-                if ((letteri.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letteri.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 { 
                     // The player has collected the gem.
                     OnLetterICollected(letteri, Player);
                     iCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1170,7 +1170,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letteris.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         iCollected = false;
                     }
                 }
@@ -1185,12 +1185,12 @@ namespace Flash_Cards
 
                 letterj.Update(gameTime);
 
-                if ((letterj.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterj.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterJCollected(letterj, Player);
                     jCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1202,7 +1202,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterjs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         jCollected = false;
                     }
                 }
@@ -1217,12 +1217,12 @@ namespace Flash_Cards
 
                 letterk.Update(gameTime);
 
-                if ((letterk.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterk.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterKCollected(letterk, Player);
                     kCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1234,7 +1234,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterks.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         kCollected = false;
                     }
                 }
@@ -1249,12 +1249,12 @@ namespace Flash_Cards
 
                 letterl.Update(gameTime);
 
-                if ((letterl.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterl.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterLCollected(letterl, Player);
                     lCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1266,7 +1266,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterls.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         lCollected = false;
                     }
                 }
@@ -1281,12 +1281,12 @@ namespace Flash_Cards
 
                 letterm.Update(gameTime);
 
-                if ((letterm.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterm.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterMCollected(letterm, Player);
                     mCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1298,7 +1298,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterms.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         mCollected = false;
                     }
                 }
@@ -1313,12 +1313,12 @@ namespace Flash_Cards
 
                 lettern.Update(gameTime);
 
-                if ((lettern.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((lettern.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterNCollected(lettern, Player);
                     nCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1330,7 +1330,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterns.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         nCollected = false;
                     }
                 }
@@ -1345,12 +1345,12 @@ namespace Flash_Cards
 
                 lettero.Update(gameTime);
 
-                if ((lettero.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((lettero.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterOCollected(lettero, Player);
                     oCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1362,7 +1362,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letteros.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         oCollected = false;
                     }
                 }
@@ -1377,12 +1377,12 @@ namespace Flash_Cards
 
                 letterp.Update(gameTime);
 
-                if ((letterp.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterp.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterPCollected(letterp, Player);
                     pCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1394,7 +1394,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterps.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         pCollected = false;
                     }
                 }
@@ -1409,12 +1409,12 @@ namespace Flash_Cards
 
                 letterq.Update(gameTime);
 
-                if ((letterq.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterq.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterQCollected(letterq, Player);
                     qCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1426,7 +1426,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterqs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         qCollected = false;
                     }
                 }
@@ -1441,12 +1441,12 @@ namespace Flash_Cards
 
                 letterr.Update(gameTime);
 
-                if ((letterr.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterr.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterRCollected(letterr, Player);
                     rCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1458,7 +1458,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterrs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         rCollected = false;
                     }
                 }
@@ -1473,12 +1473,12 @@ namespace Flash_Cards
 
                 letters.Update(gameTime);
 
-                if ((letters.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letters.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterSCollected(letters, Player);
                     sCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1490,7 +1490,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterss.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         sCollected = false;
                     }
                 }
@@ -1505,12 +1505,12 @@ namespace Flash_Cards
 
                 lettert.Update(gameTime);
 
-                if ((lettert.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((lettert.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterTCollected(lettert, Player);
                     tCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1522,7 +1522,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterts.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         tCollected = false;
                     }
                 }
@@ -1537,12 +1537,12 @@ namespace Flash_Cards
 
                 letteru.Update(gameTime);
 
-                if ((letteru.BoundingCircle.Intersects(Player.BulletBoundingRectangle)) && Player.isFiring && !goalCount)
+                if ((letteru.BoundingCircle.Intersects(Player.BulletBoundingRectangle)) && Player.isFiring && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterUCollected(letteru, Player);
                     uCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1554,7 +1554,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterus.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         uCollected = false;
                     }
                 }
@@ -1569,12 +1569,12 @@ namespace Flash_Cards
 
                 letterv.Update(gameTime);
 
-                if ((letterv.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterv.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterVCollected(letterv, Player);
                     vCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1586,7 +1586,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         lettervs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         vCollected = false;
                     }
                 }
@@ -1601,12 +1601,12 @@ namespace Flash_Cards
 
                 letterw.Update(gameTime);
 
-                if ((letterw.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring && ! goalCount))
+                if ((letterw.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring && ! goalCollected))
                 {
                     // The player has collected the gem.
                     OnLetterWCollected(letterw, Player);
                     wCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1618,7 +1618,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterws.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         wCollected = false;
                     }
                 }
@@ -1633,12 +1633,12 @@ namespace Flash_Cards
 
                 letterx.Update(gameTime);
 
-                if ((letterx.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterx.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterXCollected(letterx, Player);
                     xCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1650,7 +1650,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterxs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         xCollected = false;
                     }
                 }
@@ -1665,12 +1665,12 @@ namespace Flash_Cards
 
                 lettery.Update(gameTime);
 
-                if ((lettery.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((lettery.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterYCollected(lettery, Player);
                     yCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1682,7 +1682,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterys.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         yCollected = false;
                     }
                 }
@@ -1697,12 +1697,12 @@ namespace Flash_Cards
 
                 letterz.Update(gameTime);
 
-                if ((letterz.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCount)
+                if ((letterz.BoundingCircle.Intersects(Player.BulletBoundingRectangle) && Player.isFiring) && !goalCollected)
                 {
                     // The player has collected the gem.
                     OnLetterZCollected(letterz, Player);
                     zCollected = true;
-                    goalCount = true;
+                    goalCollected = true;
                     collectedIndex = i;
                     allowGemCollectedAnimateTimer = TimeSpan.FromMilliseconds(330);
                 }
@@ -1714,7 +1714,7 @@ namespace Flash_Cards
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterzs.RemoveAt(i--);
 
-                        goalCount = false;
+                        goalCollected = false;
                         zCollected = false;
                     }
                 }
