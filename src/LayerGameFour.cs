@@ -68,19 +68,19 @@ namespace Flash_Cards
             // two images the size of the screen. The second image will be
             // to the immediate right of the first. If the first image
             // for example is at X=0, the second will be at X=800.
-            int leftBirdIndex = (int)Math.Floor(x / width);
+            int leftIndex = (int)Math.Floor(x / width);
             // Both indices wrap through the three tiles with %. For example, width 800 and x 1900
             // give tiles 2 and 0, and the offset becomes (2.375 - 2) * -800 = -300.
-            int rightBirdIndex = leftBirdIndex + 1;
+            int rightIndex = leftIndex + 1;
 
             // The offset is how much we need to shift the images
             // to the left so that the location X=0 in world space
             // is lined up with location X=0 on the screen.
-            x = (x / width - leftBirdIndex) * -width;
+            x = (x / width - leftIndex) * -width;
 
             // Draw the two background images that are currently visible.
-            spriteBatch.Draw(Textures[leftBirdIndex % Textures.Length], new Vector2(x, -y), Color.White);
-            spriteBatch.Draw(Textures[rightBirdIndex % Textures.Length], new Vector2(x + width, -y), Color.White);
+            spriteBatch.Draw(Textures[leftIndex % Textures.Length], new Vector2(x, -y), Color.White);
+            spriteBatch.Draw(Textures[rightIndex % Textures.Length], new Vector2(x + width, -y), Color.White);
 
         }
 
