@@ -2139,11 +2139,11 @@ namespace Flash_Cards
             // The margins are in world space because they include the camera offset. For an 800 ×
             // 480 viewport at camera (0, 0), the player may move freely between y 144 and y 384
             // and between x 280 and x 520.
-            float viewMargin_UP = cameraPositionY + (viewport.Height * 0.3f); // 30% from the top of the screen
-            float viewMargin_DOWN = cameraPositionY + (viewport.Height - (viewport.Height * 0.20f)); // 20% from the bottom of the screen
-            float viewMargin = viewport.Width * 0.35f; // 35%
-            float marginWidth = cameraPositionX + viewMargin; // 35% from the left of the screen 
-            float marginWidthPostion = cameraPositionX + viewport.Width - viewMargin; // 35% from the right of the screen
+            float marginTop = cameraPositionY + (viewport.Height * 0.3f); // 30% from the top of the screen
+            float marginBottom = cameraPositionY + (viewport.Height - (viewport.Height * 0.20f)); // 20% from the bottom of the screen
+            float marginWidth = viewport.Width * 0.35f; // 35%
+            float marginLeft = cameraPositionX + marginWidth; // 35% from the left of the screen 
+            float marginRight = cameraPositionX + viewport.Width - marginWidth; // 35% from the right of the screen
             
             // Calculate how far to scroll when the player is near the edges of the screen or 0 if not
             //Compare the players x position and y position with the distance away from the screen such.
@@ -2151,18 +2151,18 @@ namespace Flash_Cards
             float scrollAmountX = 0.0f;
             // Scroll only by the amount the player has passed a margin, so the player stays on the
             // margin line instead of snapping to the centre.
-            if (Player.Position.X < marginWidth)
-                scrollAmountX = Player.Position.X - marginWidth;
-            else if (Player.Position.X > marginWidthPostion)
-                scrollAmountX = Player.Position.X - marginWidthPostion;
+            if (Player.Position.X < marginLeft)
+                scrollAmountX = Player.Position.X - marginLeft;
+            else if (Player.Position.X > marginRight)
+                scrollAmountX = Player.Position.X - marginRight;
 
             float scrollAmountY = 0.0f;
             // Player.Position is compared directly with the margins. It is the bottom-centre
             // anchor used at load time, not the sprite's top.
-            if (Player.Position.Y < viewMargin_UP)
-                scrollAmountY = Player.Position.Y - viewMargin_UP;
-            else if (Player.Position.Y > viewMargin_DOWN)
-                scrollAmountY = Player.Position.Y - viewMargin_DOWN;
+            if (Player.Position.Y < marginTop)
+                scrollAmountY = Player.Position.Y - marginTop;
+            else if (Player.Position.Y > marginBottom)
+                scrollAmountY = Player.Position.Y - marginBottom;
             
             
             // Calculate how far to scroll when the player is near the edges of the screen
