@@ -745,7 +745,7 @@ namespace Flash_Cards
         {
             // Tiles are 64 × 64 pixels in world space. For example, tile (3, 2) covers x 192 to
             // 255 and y 128 to 191.
-            return new Rectangle(x * 64, y * 64, 64, 64);
+            return new Rectangle(x * TileGameFour.Width, y * TileGameFour.Height, TileGameFour.Width, TileGameFour.Height);
         }
 
         /// <summary>
@@ -838,7 +838,7 @@ namespace Flash_Cards
                     
 
                     // Falling off the bottom of the level kills the player.
-                    if (Player.BoundingRectangle.Top >= Height * 64)
+                    if (Player.BoundingRectangle.Top >= Height * TileGameFour.Height)
                         OnPlayerKilled(null);
 
                     // Enemies update after the fall check, so a player killed by falling this
@@ -846,7 +846,7 @@ namespace Flash_Cards
                     UpdateEnemies(gameTime);
 
                     // The player reached the end of the level.
-                    if (Player.IsAlive && Player.BoundingRectangle.Right >= (Width * 64) && (score > exitWhenCollectedNumber))
+                    if (Player.IsAlive && Player.BoundingRectangle.Right >= (Width * TileGameFour.Width) && (score > exitWhenCollectedNumber))
                     {
                         OnExitReached();
                         // Both flags are cleared here because the branches that set or clear them
@@ -2100,7 +2100,7 @@ namespace Flash_Cards
         private void DrawTiles(SpriteBatch spriteBatch)
         {
             // Calculate the visible range of tiles.
-            int left = (int)Math.Floor(cameraPositionX / 64);
+            int left = (int)Math.Floor(cameraPositionX / TileGameFour.Width);
             // Dividing by 48 instead of 64 covers more columns than are visible. An 800-pixel
             // viewport gives 16 columns beyond left where about 13 are needed, so partly visible
             // tiles are not cut off.
@@ -2110,7 +2110,7 @@ namespace Flash_Cards
 
             // The camera is clamped to 0 or more in ScrollCamera, so top and left do not go below
             // zero when the level is at least as large as the viewport.
-            int top = (int)Math.Floor(cameraPositionY / 64);
+            int top = (int)Math.Floor(cameraPositionY / TileGameFour.Height);
             int bottom = top + spriteBatch.GraphicsDevice.Viewport.Height / 48;
             bottom = Math.Min(bottom, Height - 1);
 
@@ -2166,12 +2166,12 @@ namespace Flash_Cards
             
             
             // Calculate how far to scroll when the player is near the edges of the screen
-            float maxCameraPositionX = 64 * Width - viewport.Width;
+            float maxCameraPositionX = TileGameFour.Width * Width - viewport.Width;
             // The upper bound is 64 × Width − viewport width. For a 100-column map and an
             // 800-pixel viewport, the camera ranges from 0 to 5600.
             cameraPositionX = MathHelper.Clamp(cameraPositionX + scrollAmountX, 0.0f, maxCameraPositionX);
 
-            float maxCameraPositionY = 64 * Height - viewport.Height;
+            float maxCameraPositionY = TileGameFour.Height * Height - viewport.Height;
             // The same clamp applies vertically, so the camera never shows space below the last
             // row or above row 0.
             cameraPositionY = MathHelper.Clamp(cameraPositionY + scrollAmountY, 0.0f, maxCameraPositionY);

@@ -324,12 +324,12 @@ namespace Flash_Cards
             Rectangle bounds = BoundingRectangle;
 
             // Get the range of tiles you could possibly be already colliding with
-            int leftTile = (int)Math.Floor(bounds.Left / 64f);
+            int leftTile = (int)Math.Floor((float)bounds.Left / TileGameFour.Width);
             // Tiles are 64 pixels. Taking the ceiling minus one keeps an edge that lies exactly on
             // a tile boundary out of the next tile: Right = 128 gives rightTile 1, not 2.
-            int rightTile = (int)Math.Ceiling(bounds.Right / 64f) - 1;
-            int topTile = (int)Math.Floor(bounds.Top / 64f);
-            int bottomTile = (int)Math.Ceiling(bounds.Bottom / 64f) - 1;
+            int rightTile = (int)Math.Ceiling((float)bounds.Right / TileGameFour.Width) - 1;
+            int topTile = (int)Math.Floor((float)bounds.Top / TileGameFour.Height);
+            int bottomTile = (int)Math.Ceiling((float)bounds.Bottom / TileGameFour.Height) - 1;
 
             // Check collisions on Y-axis
             // ---------------------------
