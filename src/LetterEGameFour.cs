@@ -46,7 +46,7 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, TileGameFour.Width / 3.0f); }
         }
 
         public readonly Color Color = Color.Yellow;

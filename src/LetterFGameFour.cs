@@ -85,7 +85,7 @@ namespace Flash_Cards
         {
             get
             {
-                return new Circle(Position, 21.333334f);
+                return new Circle(Position, TileGameFour.Width / 3.0f);
             }
         }
 

@@ -38,7 +38,7 @@ namespace Flash_Cards
                 return basePosition + new Vector2(0.0f, bounce);
             }
         }
-        public Circle BoundingCircle { get { return new Circle(Position, Tile.Height / 3f); } }
+        public Circle BoundingCircle { get { return new Circle(Position, TileGameFour.Width / 3.0f); } }
         private float bounce;
 
         /// <summary>

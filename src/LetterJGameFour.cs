@@ -59,7 +59,7 @@ namespace Flash_Cards
         public Circle BoundingCircle
         {
             // The collision radius is fixed and does not follow the texture size.
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, TileGameFour.Width / 3.0f); }
         }
 
         private Point frameSize = new Point(65,65);

@@ -84,10 +84,10 @@ namespace Flash_Cards
             get { return basePosition + new Vector2(0.0f, bounce); }
         }
 
-        //22 is half of visible height of item, return circle at position, 21.3 is the radius plus 0.2 for rounding error
+        // Radius is a third of a tile, about 21.3 px.
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, 21.333333333f); }
+            get { return new Circle(Position, TileGameFour.Width / 3.0f); }
         }
 
         public LetterKGameFour(LevelGameFour level, Vector2 position)

@@ -40,8 +40,8 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            // Radius is 64/3, about 21.3 px. It follows Position, so hits track the bob.
-            get { return new Circle(Position, 64.0f / 3.0f); }
+            // Radius is a third of a tile, about 21.3 px. It follows Position, so hits track the bob.
+            get { return new Circle(Position, TileGameFour.Width / 3.0f); }
         }
 
         public readonly Color Color = Color.Yellow;

@@ -87,7 +87,7 @@ namespace Flash_Cards
             {
                  // The radius is fixed and does not depend on the texture. Changing the sprite
                  // size will not change the catch area.
-                 return new Circle(Position, 21.333334f);
+                 return new Circle(Position, TileGameFour.Width / 3.0f);
             }
         }
 

@@ -78,7 +78,7 @@ namespace Flash_Cards
             get
             {
                 // The radius is fixed and does not follow the texture size.
-                return new Circle(Position, 21.333334f);
+                return new Circle(Position, TileGameFour.Width / 3.0f);
             }
         }
 

@@ -96,7 +96,7 @@ namespace Flash_Cards
         /// </summary>
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, 32f*2.0f/3.0f); }
+            get { return new Circle(Position, TileGameFour.Width / 3.0f); }
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace Flash_Cards
         {
             get
             {
-                return new Circle(Position, Tile.Width / 3f);
+                return new Circle(Position, TileGameFour.Width / 3.0f);
             }
         }
 

@@ -62,7 +62,7 @@ namespace Flash_Cards
         {
             get
             {
-                return new Circle(Position, Tile.Height / 3f);
+                return new Circle(Position, TileGameFour.Width / 3.0f);
             }
         }
 

@@ -68,7 +68,7 @@ namespace Flash_Cards
 
         public Circle BoundingCircle
         {
-            get { return new Circle(Position, 21.333334f); }
+            get { return new Circle(Position, TileGameFour.Width / 3.0f); }
         }
 
         /// <summary>
