@@ -14,7 +14,7 @@ namespace Flash_Cards
     class PlayerGameFour : GameScreen
     {
         // Constants for controling horizontal movement
-        private const float MaxMoveSpeed = 250.0f * 1f;
+        private const float MaxMoveSpeed = 250.0f;
         /// <summary>
         /// Drag multiplies the whole velocity once per update and is not scaled by elapsed time.
         /// </summary>
