@@ -86,7 +86,6 @@ namespace Flash_Cards
         /// <param name="gameTime"></param>
         public void Update(GameTime gameTime)
         {
-            float seconds = (float)gameTime.ElapsedGameTime.TotalSeconds;
         }
 
         /// <summary>

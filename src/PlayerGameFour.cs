@@ -275,7 +275,6 @@ namespace Flash_Cards
         {
 
             float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-            float elapsed2 = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
             Vector2 previousPosition = Position;
 
