@@ -20,7 +20,7 @@ namespace Flash_Cards
         LevelGameFour level;
 
         /// <summary>
-        /// Gets the position of the player in world space.
+        /// Gets the position of the animated tile in world space.
         /// </summary>
         public Vector2 Position
         {
@@ -29,7 +29,7 @@ namespace Flash_Cards
         Vector2 position;
 
         /// <summary>
-        /// Gets a rectangle which bounds this player in world space.
+        /// Gets a rectangle which bounds this animated tile in world space.
         /// </summary>
         public Rectangle BoundingRectangle
         {

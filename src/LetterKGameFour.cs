@@ -70,15 +70,13 @@ namespace Flash_Cards
 
         //updated by the offset Y value over the update method plus the levels variable
         float bounce;
-        //get level from calling this base position
         LevelGameFour level;
-        //base position plus how much it bounces per update
         public LevelGameFour Level
         {
             get { return level; }
         }
 
-        //in each update, read the total game time in seconds, + position based on magic make a number based on sine wave, scale that by bubble animation height to find how much the bounce varies 
+        //base position plus how much it bounces per update
         public Vector2 Position
         {
             get { return basePosition + new Vector2(0.0f, bounce); }
@@ -202,7 +200,7 @@ namespace Flash_Cards
 
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
-            //animations based on cropping related to origin, draw to position: magic inputs, color white not to interfere with image colors
+            //animations based on cropping related to origin, draw to position: magic inputs
 
             if (wasCollected == false)
             {

@@ -10,11 +10,11 @@ using Microsoft.Xna.Framework.GamerServices;
 namespace Flash_Cards
 {
     /// <summary>
-    /// Represents a level, including tiles, layers, player, and other levels.
+    /// Represents a level, including tiles, layers, player, letters and enemies.
     /// </summary>
     class LevelGameFour : IDisposable
     {
-        /// <summary>The amount of random jitter applied to the player's position while the cat
+        /// <summary>The amount of random jitter applied to the player's position while the ship
         /// is touching an enemy</summary>
         private const float randomization = 3.0f;
         /// <summary>The index of the last background layer that is drawn behind the entities.</summary>
@@ -24,13 +24,12 @@ namespace Flash_Cards
         /// </summary>
         private const int PointsPerSecond = 5;
         /// <summary>
-        /// This boolean keeps tracks if the cat has touched the enemy or not
+        /// This boolean keeps tracks if the ship has touched the enemy or not
         /// </summary>
         private bool touchEnemy = false;
         
         /// <summary>
-        /// The time that will be added to boundCounter everytime when the cat has touched the enemy, later which the enemy
-        /// will be released from the cat
+        /// Seconds counted toward re-arming touchEnemy, which happens when this reaches 3.
         /// </summary>
         private float boundCounter = 0;
         /// <summary>
@@ -143,7 +142,7 @@ namespace Flash_Cards
         /// exit really starts at (−1, −1) even though this line comes after it.
         /// </summary>
         private static readonly Point InvalidPosition = new Point(-1, -1);
-        /// <summary>The random number generator to use for creating new random directions for the enemies</summary>
+        /// <summary>The random number generator for the variety tiles and the contact jitter</summary>
         private System.Random random = new Random(0);
 
         /// <summary>
@@ -771,7 +770,7 @@ namespace Flash_Cards
         /// </summary>
         public virtual void Update(GameTime gameTime)
         {
-            // Pause while dead or while reaching the exit.
+            // Pause while the player is dead or time is expired.
             if (Player.IsAlive && (TimeRemaining != TimeSpan.Zero))
             {
                 // ReachedExit takes priority: after the exit is reached, no entity updates run,
@@ -904,7 +903,7 @@ namespace Flash_Cards
                     // kinds' lists skip it because their flags stay false.
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && aCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         // The post-decrement makes the loop revisit the same index. After RemoveAt
                         // the next item has shifted into it, and skipping it would leave that item
@@ -942,7 +941,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && bCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterbs.RemoveAt(i--);
 
@@ -974,7 +973,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && cCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         lettercs.RemoveAt(i--);
 
@@ -1006,7 +1005,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && dCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterds.RemoveAt(i--);
 
@@ -1038,7 +1037,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && eCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letteres.RemoveAt(i--);
 
@@ -1070,7 +1069,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && fCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterfs.RemoveAt(i--);
 
@@ -1102,7 +1101,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && gCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         lettergs.RemoveAt(i--);
 
@@ -1134,7 +1133,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && hCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterhs.RemoveAt(i--);
 
@@ -1166,7 +1165,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && iCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letteris.RemoveAt(i--);
 
@@ -1198,7 +1197,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && jCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterjs.RemoveAt(i--);
 
@@ -1230,7 +1229,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && kCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterks.RemoveAt(i--);
 
@@ -1262,7 +1261,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && lCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterls.RemoveAt(i--);
 
@@ -1294,7 +1293,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && mCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterms.RemoveAt(i--);
 
@@ -1326,7 +1325,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && nCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterns.RemoveAt(i--);
 
@@ -1358,7 +1357,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && oCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letteros.RemoveAt(i--);
 
@@ -1390,7 +1389,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && pCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterps.RemoveAt(i--);
 
@@ -1422,7 +1421,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && qCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterqs.RemoveAt(i--);
 
@@ -1454,7 +1453,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && rCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterrs.RemoveAt(i--);
 
@@ -1486,7 +1485,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && sCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterss.RemoveAt(i--);
 
@@ -1518,7 +1517,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && tCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterts.RemoveAt(i--);
 
@@ -1550,7 +1549,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && uCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterus.RemoveAt(i--);
 
@@ -1582,7 +1581,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && vCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         lettervs.RemoveAt(i--);
 
@@ -1614,7 +1613,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && wCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterws.RemoveAt(i--);
 
@@ -1646,7 +1645,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && xCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterxs.RemoveAt(i--);
 
@@ -1678,7 +1677,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && yCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterys.RemoveAt(i--);
 
@@ -1710,7 +1709,7 @@ namespace Flash_Cards
                 {
                     if ((allowGemCollectedAnimateTimer < TimeSpan.Zero) && zCollected && i == collectedIndex)
                     {
-                        // Remove the gem and deincrement the count.
+                        // Remove the gem.
                         allowGemCollectedAnimateTimer = TimeSpan.Zero;
                         letterzs.RemoveAt(i--);
 
@@ -1723,7 +1722,7 @@ namespace Flash_Cards
         }
 
         /// <summary>
-        /// Animates each enemy and allow them to kill the player.
+        /// Animates each enemy and lets them knock the player about.
         /// </summary>
         private void UpdateEnemies(GameTime gameTime)
         {
@@ -1731,7 +1730,7 @@ namespace Flash_Cards
             {
                 enemy.Update(gameTime);
 
-                // Touch an enemy, the cat will change it's motion, start touching enemy will start the counter which has 3 second period
+                // Touch an enemy, the ship will change it's motion, start touching enemy will start the counter which has 3 second period
                 if (enemy.BoundingRectangle.Intersects(Player.BoundingRectangle))
                 {
                     // Jitter applied every frame the rectangles overlap: (NextDouble − 0.5) × 3
@@ -1755,7 +1754,7 @@ namespace Flash_Cards
                 }
                 else
                 {
-                    // Counts the time since the cat left the enemy, after three seconds the enemy is released.
+                    // Counts the time since the ship left the enemy, after three seconds the enemy is released.
                     if (enemies.TrueForAll(e => !e.BoundingRectangle.Intersects(Player.BoundingRectangle)))
                     {
                         // While no enemy overlaps the player, each adds its share of the frame
@@ -2012,8 +2011,7 @@ namespace Flash_Cards
             Matrix transform =
                 Matrix.CreateTranslation(-cameraPositionX, -cameraPositionY, 0.0f);
 
-            // This Begin overload takes the blend mode, sort mode and save-state mode of the older
-            // XNA API. Deferred order means later draws appear on top: tiles, then letters,
+            // Deferred sorting keeps call order, so later draws appear on top: tiles, then letters,
             // player, enemies and animated tiles.
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, transform);
 
