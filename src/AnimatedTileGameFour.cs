@@ -20,7 +20,7 @@ namespace Flash_Cards
         LevelGameFour level;
 
         /// <summary>
-        /// Gets the position of the animated tile in world space.
+        /// Gets the position of this animated tile in world space.
         /// </summary>
         public Vector2 Position
         {

@@ -20,7 +20,7 @@ namespace Flash_Cards
         LevelGameTwo level;
 
         /// <summary>
-        /// Gets the position of the grass tile in world space.
+        /// Gets the position of this grass tile in world space.
         /// </summary>
         public Vector2 Position
         {

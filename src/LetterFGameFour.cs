@@ -93,7 +93,7 @@ namespace Flash_Cards
         /// Constructs this sprite
         /// </summary>
         /// <param name="level">The level the F is in.</param>
-        /// <param name="position">The world position (tile centre) of the F.</param>
+        /// <param name="position">The centre of its tile, in world pixels.</param>
         public LetterFGameFour(LevelGameFour level, Vector2 position)
         {
             this.level = level;

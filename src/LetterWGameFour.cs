@@ -91,7 +91,7 @@ namespace Flash_Cards
         /// Constructs the letter.
         /// </summary>
         /// <param name="level">The level the letter is in.</param>
-        /// <param name="position">The world position (tile centre) of the letter.</param>
+        /// <param name="position">The centre of its tile, in world pixels.</param>
         public LetterWGameFour(LevelGameFour level, Vector2 position)
         {
             this.level = level;
